@@ -1,0 +1,17 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public enum ButtonType
+{
+    button,
+    toggle,
+    scrollList
+}
+
+[Serializable]
+public enum AlignPoint
+{
+    up,
+    down
+}

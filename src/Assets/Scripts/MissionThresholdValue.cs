@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MissionThresholdValue : MonoBehaviour {
+
+	public int missionThresholdValue;
+	
+}

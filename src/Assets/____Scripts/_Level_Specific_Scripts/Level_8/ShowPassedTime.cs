@@ -1,0 +1,54 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+[ExecuteInEditMode]
+public class ShowPassedTime : MonoBehaviour
+{
+	private GUIText gui;
+
+	private bool trigger;
+
+	public virtual void Start()
+	{
+		trigger = true;
+	}
+
+	public virtual void OnDisable()
+	{
+		if ((bool)gui)
+		{
+			UnityEngine.Object.DestroyImmediate(gui.gameObject);
+		}
+	}
+
+	public virtual void Update()
+	{
+		if (trigger)
+		{
+			if (!gui)
+			{
+				GameObject gameObject = new GameObject("FPS Display", typeof(GUIText));
+				gameObject.hideFlags = HideFlags.HideAndDontSave;
+				gameObject.transform.position = new Vector3(0f, 0f, 0f);
+				gui = gameObject.guiText;
+				gui.pixelOffset = new Vector2(5f, Screen.height);
+			}
+			gui.text = Time.time.ToString("f2");
+			gui.fontSize = 100;
+		}
+	}
+
+	public virtual void OnTriggerEnter(Collider col)
+	{
+		if (col.tag == "Player")
+		{
+			trigger = false;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

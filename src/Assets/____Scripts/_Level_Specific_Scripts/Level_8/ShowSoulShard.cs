@@ -1,0 +1,47 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+[ExecuteInEditMode]
+public class ShowSoulShard : MonoBehaviour
+{
+	private GUIText gui;
+
+	private bool trigger;
+
+	public GameObject manager;
+
+	private GameManager gameManager;
+
+	public virtual void Start()
+	{
+		gameManager = (GameManager)manager.GetComponent(typeof(GameManager));
+	}
+
+	public virtual void OnDisable()
+	{
+		if ((bool)gui)
+		{
+			UnityEngine.Object.DestroyImmediate(gui.gameObject);
+		}
+	}
+
+	public virtual void Update()
+	{
+		if (!gui)
+		{
+			GameObject gameObject = new GameObject("FPS Display", typeof(GUIText));
+			gameObject.hideFlags = HideFlags.HideAndDontSave;
+			gameObject.transform.position = new Vector3(0f, 0f, 0f);
+			gui = gameObject.guiText;
+			gui.pixelOffset = new Vector2(5f, 25f);
+		}
+		gui.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("collcted", gameManager.collectedSoulShard.ToString()), "      "), "total"), gameManager.totalCollectedSoulShard.ToString());
+		gui.fontSize = 25;
+	}
+
+	public virtual void Main()
+	{
+	}
+}
