@@ -1,0 +1,31 @@
+using System.Collections;
+using UnityEngine;
+
+public partial class TutorialPopUp
+{
+    public virtual void PanelBringInForward()
+    {
+        tutorialPanel.StartTransition("Bring In Forward");
+        semiTransparentBlockPanel.StartTransition("Bring In Forward");
+        fadeOutPanel.StartTransition("Bring In Forward");
+        if(fingerPanel)
+            fingerPanel.StartTransition("Bring In Forward");
+        globalPanelLifeIcon.MakeChild(pauseButton.gameObject);
+        globalPanelButtons.StartTransition("Dismiss Back");
+        globalPanelLifeIcon.StartTransition("Dismiss Back");
+        tutorialMode = true;
+        popUpTime = Time.realtimeSinceStartup;
+        Time.timeScale = 0;
+    }
+
+    public virtual IEnumerator ResumeGame()
+    {
+        float timeNow = Time.realtimeSinceStartup;
+        float waitOffset = 0.5f;
+
+        while(Time.realtimeSinceStartup < timeNow + waitOffset)
+            yield return null;
+
+        Time.timeScale = 1;
+    }
+}
