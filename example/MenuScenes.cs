@@ -12,8 +12,7 @@ public static class MenuScenes
 		Host.RegisterScene("Intro", Intro);
 		Host.RegisterScene("MainMenu", MainMenu);
 		Host.RegisterScene("TheEnd", TheEnd);
-		if (Resources.Load("Audio/MainThemeAudioSource") == null)
-			Host.RegisterResource("Audio/MainThemeAudioSource", Prefab("MainThemeAudioSource", null, typeof(AudioSource)));
+		if (Resources.Load("Audio/MainThemeAudioSource") == null) Res("Audio/MainThemeAudioSource", typeof(AudioSource));
 		MenuResources();
 	}
 
@@ -51,20 +50,28 @@ public static class MenuScenes
 	}
 
 	// ---- MainMenu ----
+	// A Resources placeholder: a prefab named as the asset, registered under its path.
+	static GameObject Res(string path, params Type[] types)
+	{
+		GameObject go = Prefab(path.Substring(path.LastIndexOf('/') + 1), null, types);
+		Host.RegisterResource(path, go);
+		return go;
+	}
+
 	static void MenuResources()
 	{
 		foreach (string w in new[] { "World_1_Unlocked", "World_2_Unlocked", "World_2_Locked", "World_3_Unlocked", "World_3_Locked" })
-			Host.RegisterResource("Gui/" + w, Prefab(w, null, typeof(UIButton), typeof(MenuButtonInvokeWithScript)));
+			Res("Gui/" + w, typeof(UIButton), typeof(MenuButtonInvokeWithScript));
+		// level numbers and borders come greyed out; LevelManager lights those of unlocked levels
+		Color grey = new Color(0.5f, 0.5f, 0.5f, 1);
 		for (int n = 1; n <= 3; n++)
 		{
-			Host.RegisterResource("Gui/LevelNumber_World_" + n, Prefab("LevelNumber_World_" + n, null, typeof(SpriteText)));
-			Host.RegisterResource("Gui/Border_World_" + n + "_Normal", Prefab("Border_World_" + n + "_Normal", null, typeof(UIButton)));
+			Get<SpriteText>(Res("Gui/LevelNumber_World_" + n, typeof(SpriteText))).color = grey;
+			Get<UIButton>(Res("Gui/Border_World_" + n + "_Normal", typeof(UIButton))).color = grey;
 		}
-		Host.RegisterResource("Gui/Border_ExtraLevel", Prefab("Border_ExtraLevel", null, typeof(UIButton)));
-		GameObject locked = Prefab("Border_ExtraLevel_Locked", null, typeof(UIButton));
-		Prefab("LockedLevelNumber", locked, typeof(SpriteText));
-		Host.RegisterResource("Gui/Border_ExtraLevel_Locked", locked);
-		Host.RegisterResource("Gui/LevelSelectStarObj", Prefab("LevelSelectStarObj", null));
+		Get<UIButton>(Res("Gui/Border_ExtraLevel", typeof(UIButton))).color = grey;
+		Prefab("LockedLevelNumber", Res("Gui/Border_ExtraLevel_Locked", typeof(UIButton)), typeof(SpriteText));
+		Res("Gui/LevelSelectStarObj");
 	}
 
 	// An EZGUI control that MenuButtonInvokeWithScript points at the MenuManager.
@@ -145,7 +152,7 @@ public static class MenuScenes
 		GameObject menu = Make("_MenuManager", null, typeof(MenuManager));
 		menu.tag = "menuManager";
 		MenuManager mm = Get<MenuManager>(menu);
-		mm.currentStep = mm.optionsButtonState = mm.shareButtonState = mm.credtsButtonState = mm.exitGamePanelState = mm.resetButtonState = 1;
+		mm.currentStep = mm.optionsButtonState = mm.shareButtonState = mm.credtsButtonState = mm.resetButtonState = 1;
 		mm.logoPanelObj = Prefab("LogoPanel", null, typeof(UIPanel));
 		mm.playButtonPanelObj = Prefab("PlayButtonPanel", null, typeof(UIPanel));
 		Button("PlayButtonMenu", mm.playButtonPanelObj, ButtonType.button, true);

@@ -39,6 +39,8 @@ public partial class MenuManager
 			logoPanel.StartTransition("Bring In Forward");
 			playButtonPanel.StartTransition("Bring In Forward");
 			backButtonPanel.StartTransition("Dismiss Back");
+			trEnPanel.StartTransition("Bring In Forward");
+			languageButtonState = 1;
 			currentStep --;
 		}
 		else if(currentStep == 1)
@@ -50,6 +52,41 @@ public partial class MenuManager
 			}
 			else if(exitGamePanelState == 1)
 				exitGamePanelState --;
+		}
+	}
+	
+	// The play button (PlayButtonMenu): from the main screen to the worlds.
+	public virtual void CallWorlds ()
+	{
+		if(currentStep == 1)
+		{
+			currentStep ++;
+			languageButtonState = 0;
+			logoPanel.StartTransition("Dismiss Back");
+			playButtonPanel.StartTransition("Dismiss Back");
+			trEnPanel.StartTransition("Dismiss Back");
+			
+			world_1_Panel.StartTransition("Bring In Forward");
+			world_2_Panel.StartTransition("Bring In Forward");
+			world_3_Panel.StartTransition("Bring In Forward");
+			backButtonPanel.StartTransition("Bring In Forward");
+		}
+	}
+	
+	// The info button: shows the credits and lets them scroll (Update), or sends them back.
+	public virtual void CallCreditsPanel ()
+	{
+		if(credtsButtonState == 1)
+		{
+			creditsPanel.StartTransition("Bring In Forward");
+			canScroll = true;
+			credtsButtonState ++;
+		}
+		else if(credtsButtonState == 2)
+		{
+			creditsPanel.StartTransition("Bring In Back");
+			canScroll = false;
+			credtsButtonState --;
 		}
 	}
 }

@@ -269,6 +269,8 @@ public partial class MenuManager : UnityEngine.MonoBehaviour
 	
 	public virtual System.Collections.IEnumerator Start()
 	{
+		FindAudioSource();
+		languageButtonState = 1;
 		yield break;
 	}
 	
