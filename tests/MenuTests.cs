@@ -51,6 +51,8 @@ public class MenuTests
 		Assert.Same(error, Get<UIButton>("World_3_Locked(Clone)").soundOnClick);
 		Assert.Same(normal, Get<UIButton>("InfoButton").soundOnClick);   // MenuManager.Start -> FindAudioSource()
 		Assert.Same(mm, Get<UIButton>("PlayButtonMenu").scriptWithMethodToInvoke);
+		Assert.Same(mm, Get<UIStateToggleBtn>("TR_EN_Button").scriptWithMethodToInvoke);
+		Assert.Same(mm, Get<UIScrollList>("CreditsScrollList").scriptWithMethodToInvoke);
 		Assert.Equal(1, Get<UIStateToggleBtn>("SoundOnOff").StateNum);
 		Assert.Equal(0, Get<UIStateToggleBtn>("MusicOnOff").StateNum);
 
