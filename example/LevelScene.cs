@@ -8,7 +8,7 @@ using UnityEngine;
 public static class LevelScene
 {
 	// the course, along +x from the spawn point at x 0 (the runner runs at 14 units/s; the ground's top is y 0)
-	public static readonly float[] blueStoneX = { 14, 16, 18, 84, 86 };
+	public static readonly float[] blueStoneX = { 14, 16, 18, 56, 86 };
 	public const float medallionX = 28, checkPointX = 42, trapX = 70, endX = 112;
 
 	// AudioManager's sounds, numbered as the scripts use them (1 click, 8 footstep, 9 blue stone, 12 jump ...)

@@ -315,6 +315,7 @@ public class RunnerController : MonoBehaviour {
     }
     public virtual void ButtonControll() {
         positive_y = yPositiveCheck;
+        negative_y = yNegativeCheck;
         tap = tapCheck;
         tapStationary = tapStationaryCheck;
     }

@@ -1,0 +1,253 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// Jobs 4, 5, 6, 10 and 15: a level from the example's "Level_N" builder, frames driven, buttons tapped as EZGUI would.
+public class LevelPlayTests
+{
+	RunnerController runner;
+	GameManager game;
+	AudioManager sound;
+
+	void Load(string level)
+	{
+		Host.Reset();
+		LevelScene.Register();
+		Host.RegisterScene("MainMenu", () => { });
+		Heard.names.Clear();
+		Application.LoadLevel(level);
+		Heard.Listen();
+		runner = (RunnerController)GameObject.FindWithTag("Player").GetComponent(typeof(RunnerController));
+		game = (GameManager)GameObject.FindWithTag("gameManager").GetComponent(typeof(GameManager));
+		sound = (AudioManager)GameObject.Find("_AudioManager").GetComponent(typeof(AudioManager));
+	}
+
+	void Start()
+	{
+		Host.Run(1.2f);
+		LevelScene.Tap("PlayButtonGlobal");
+		Host.Frame();
+	}
+
+	float X { get { return runner.transform.position.x; } }
+	float Y { get { return runner.transform.position.y; } }
+	static T Get<T>(string name) where T : Component { return (T)GameObject.Find(name).GetComponent(typeof(T)); }
+	void RunUntil(System.Func<bool> done) { for (int i = 0; i < 1000 && !done(); i++) Host.Frame(); Assert.True(done()); }
+
+	[Fact]
+	public void Job4_RunnerStandsRunsJumpsHaltsGlidesAndLeans()
+	{
+		Load("Level_1");
+		Host.Run(1.2f);
+		float standX = X;
+		Host.Run(0.5f);
+		Assert.True(runner.stopping);
+		Assert.Equal(standX, X, 2);
+
+		LevelScene.Tap("PlayButtonGlobal");
+		Assert.Contains("LevelHasStarted", Heard.names);
+		Host.Run(0.5f);
+		Assert.True(runner.activateButtons);
+		Assert.Equal(standX + 14 * 0.5f, X, 0);
+		Assert.Equal(1f, Y, 2);
+
+		LevelScene.Tap("JumpButton");                          // jump, then double jump at the top
+		Host.Frame();
+		Assert.Equal(25f - 70 * 0.02f, runner.moveVector.y, 1);
+		Host.Run(0.3f);
+		Assert.True(Y > 4);
+		LevelScene.Tap("JumpButton");
+		Host.Frame();
+		Assert.Equal(1, game.doubleJumpCount);
+		RunUntil(() => runner.character.velocity.y < 0);      // falling: the stop button, held, glides
+		for (int i = 0; i < 10; i++) { LevelScene.Tap("StopButton"); Host.Frame(); }
+		Assert.True(runner.isHovering);
+		Assert.True(Get<UIButton>("StopButton").repeat);
+		Assert.Equal(0.2f, game.glideTime, 2);
+		Assert.True(runner.character.velocity.y >= -5.01f);
+		RunUntil(() => runner.character.isGrounded);
+		Assert.Equal(1f, Y, 2);
+
+		LevelScene.Tap("StopButton");                          // halt on the ground, run again on the next tap
+		Host.Run(1f);
+		Assert.Equal(1, game.stopCount);
+		float haltX = X;
+		Host.Run(0.5f);
+		Assert.Equal(haltX, X, 1);
+		LevelScene.Tap("StopButton");
+		Host.Run(0.5f);
+		Assert.Equal(1, game.stopCount);
+		Assert.True(X > haltX + 5);
+
+		LevelScene.Tap("LeanButton");                          // lean down, stand up after half a second
+		Host.Frame();
+		Assert.Equal(0.5f, runner.character.height);
+		Host.Run(0.6f);
+		Assert.Equal(2f, runner.character.height);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Job5_BlueStonesAndMedallionAreCollectedOnceAndComeBackOnReset()
+	{
+		Load("Level_1");
+		Start();
+		BlueStoneParticlePool pool = Get<BlueStoneParticlePool>("BlueStoneParticlePool");
+		RunUntil(() => X > 19);                                // three stones two units apart
+		Assert.Equal(3, game.collectedSoulShard);
+		Assert.Equal(3, Heard.names.FindAll(n => n == "BlueStoneCollected").Count);
+		AudioSource stoneSound = sound.soundFXSource[9];
+		Assert.Equal(stoneSound.clip, stoneSound.lastOneShot);
+		Assert.Equal(1.2f, stoneSound.pitch, 3);                // 1, then +0.1 for each quick pickup
+		for (int i = 0; i < 3; i++)
+		{
+			Transform stone = GameObject.Find("BlueStone_" + (i + 1)).transform;
+			Assert.False(stone.Find("BlueStoneMesh").GetComponent<Renderer>().enabled);
+			Assert.Equal(stone.position, pool.blueStoneParticlePool[i].transform.position);
+			Assert.True(pool.blueStoneParticlePool[i].GetComponent<ParticleSystem>().isPlaying);
+		}
+		runner.transform.position = new Vector3(13, 1, 0);       // back through the first stone: counted once
+		Host.Run(0.2f);
+		Assert.Equal(3, game.collectedSoulShard);
+
+		RunUntil(() => X > LevelScene.medallionX + 1);
+		Assert.Equal(1, game.collectedMedallion);
+		Assert.Contains("MedallionCollected", Heard.names);
+		Assert.Equal(sound.soundFXSource[10].clip, sound.soundFXSource[10].lastOneShot);
+		Assert.False(GameObject.Find("MedallionMesh").GetComponent<Renderer>().enabled);
+		Assert.Equal(LevelScene.medallionX, GameObject.Find("MedallionFX(Clone)").transform.position.x);
+
+		RunUntil(() => X > LevelScene.checkPointX + 1);          // the checkpoint banks them
+		Assert.Equal(3, game.totalCollectedSoulShard);
+		Assert.Equal(1, game.totalCollectedMedallion);
+		Assert.Equal(0, game.collectedSoulShard + game.collectedMedallion);
+
+		RunUntil(() => Heard.names.Contains("ResetCharacter"));  // died in the trap, back at the checkpoint
+		Host.Frame();
+		Assert.True(GameObject.Find("BlueStoneMesh").GetComponent<Renderer>().enabled);
+		Assert.True(GameObject.Find("MedallionMesh").GetComponent<Renderer>().enabled);
+		runner.transform.position = new Vector3(LevelScene.medallionX - 1, 1, 0);
+		Host.Run(0.2f);
+		Assert.Equal(1, game.collectedMedallion);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Job6_DeathsRespawnAtTheLastCheckpointUntilGameOver()
+	{
+		Load("Level_1");
+		Start();
+		SpriteText spirits = Get<SpriteText>("SpiritCounter");
+		Assert.Equal("3", spirits.Text);
+		Get<FallTrigger>("FallZone").deathTypeSelect = DeathType.Water;
+		runner.transform.position = new Vector3(5, -18, 0);      // into the water: sinks
+		Host.Run(0.1f);
+		Assert.True(runner.isDeath);
+		Assert.Equal(0f, runner.moveVector.x);
+		Assert.True(runner.moveVector.y < -10);
+		Assert.Equal(sound.soundFXSource[15].clip, sound.soundFXSource[15].lastOneShot);
+		Assert.Equal(2, game.spiritCount);
+		Assert.Equal("2", spirits.Text);
+		Assert.Equal("Bring In Back", Get<UIPanel>("LifeIcon_3").lastTransition);
+		Assert.Null(Get<UIPanel>("LifeIcon_2").lastTransition);
+		Host.Run(2f);                                          // no checkpoint yet: back at the spawn point
+		Assert.Equal(0f, X, 0);
+		Host.Run(0.2f);
+		Assert.False(runner.isDeath);
+
+		RunUntil(() => runner.isDeath);                        // the trap after the checkpoint and a stone
+		Host.Frame();
+		Assert.True(X < LevelScene.trapX && runner.moveVector.x < 0);
+		Assert.Equal("death", GameObject.FindWithTag("characterMesh").animation.playing);
+		Assert.Equal(sound.soundFXSource[11].clip, sound.soundFXSource[11].lastOneShot);
+		Assert.Equal(1, game.spiritCount);
+		Assert.Equal(0, game.collectedSoulShard);
+		Assert.Equal(3, game.totalCollectedSoulShard);
+		Assert.NotNull(GameObject.Find("GhostEffect(Clone)"));
+		Assert.NotNull(GameObject.Find("DeathParticle(Clone)"));
+		Assert.Equal("1", spirits.Text);
+		Assert.Equal("Bring In Back", Get<UIPanel>("LifeIcon_2").lastTransition);
+		Host.Run(2f);
+		Assert.Equal(LevelScene.checkPointX, X, 0);
+		Assert.Equal(1f, runner.transform.TransformDirection(Vector3.forward).x, 3);
+		Host.Run(0.5f);
+		Assert.True(X > LevelScene.checkPointX + 3);
+
+		RunUntil(() => runner.isDeath);                        // the third death ends the game
+		Assert.Contains("GameOver", Heard.names);
+		int resets = Heard.names.FindAll(n => n == "ResetCharacter").Count;
+		Host.Run(3f);
+		Assert.Equal(resets, Heard.names.FindAll(n => n == "ResetCharacter").Count);
+		Assert.True(runner.isDeath);
+		Assert.Equal("Bring In Forward", Get<UIPanel>("GameOverTextPanel").lastTransition);
+		Assert.Equal("Bring In Forward", Get<UIPanel>("HomeRestartPanel").lastTransition);
+		Assert.Equal("Dismiss Back", Get<UIPanel>("GlobalPanel_Buttons").lastTransition);
+		Assert.Equal(0, game.totalCollectedSoulShard + game.totalCollectedMedallion);
+		Assert.Equal(0.2f, GameObject.Find("MainThemeAudioSource(Clone)").audio.volume);
+		Assert.Empty(Host.errors);
+	}
+
+	GameObject Trigger(string tag, Vector3 at)
+	{
+		GameObject go = LevelScene.Make(tag, tag, at);
+		LevelScene.Box(go, new Vector3(1, 4, 10), true);
+		return go;
+	}
+
+	[Fact]
+	public void Job4_ModeTriggersChangeTheMotion()
+	{
+		Load("Level_1");
+		Start();
+		Trigger("climbUpMode", new Vector3(X + 3.2f, 2, 0));   // climb a wall straight up
+		Host.Run(0.3f);
+		Assert.Equal(ModeState.CLIMBUP, runner.characterMode);
+		float climbY = Y;
+		Host.Run(0.2f);
+		Assert.Equal(6f * 0.2f, Y - climbY, 1);
+
+		LevelScene.Add<DefaultModeDirectionChanger>(Trigger("defaultMode", new Vector3(X, Y, 0))).rotationDirection = -1;
+		Host.Run(0.5f);                                        // back to running, now along -x
+		Assert.Equal(ModeState.DEFAULT, runner.characterMode);
+		Assert.Equal(-1, runner.rotationDirection);
+		float backX = X;
+		Host.Run(0.3f);
+		Assert.True(X < backX - 3);
+
+		GameObject mushroom = Trigger("jumpingPlatform", new Vector3(X - 2, 1, 0));
+		JumpingPlatform platform = LevelScene.Add<JumpingPlatform>(mushroom);
+		platform.xForce = -10;
+		platform.yForce = 40;
+		platform.mushroomMesh = mushroom;
+		LevelScene.Add<Animation>(mushroom);
+		Host.Run(0.2f);
+		Assert.True(runner.isStillPlatformJumping);
+		Assert.Equal(-10f, runner.moveVector.x);
+		Assert.True(runner.moveVector.y > 30);
+		Assert.True(mushroom.animation.isPlaying);
+		Assert.NotNull(sound.soundFXSource[16].lastOneShot);
+		Assert.Empty(Host.errors);
+	}
+}
+
+// A listener for the notifications the game posts (the host's ear, not a game class).
+public class Heard : MonoBehaviour
+{
+	public static readonly List<string> names = new List<string>();
+	static readonly string[] messages = { "LevelHasStarted", "BlueStoneCollected", "MedallionCollected", "ResetCharacter", "GameOver", "RestartLevel", "LoadNextLevel", "LoadMainMenu" };
+
+	public static void Listen()
+	{
+		Heard heard = (Heard)new GameObject("Heard").AddComponent(typeof(Heard));
+		foreach (string m in messages) NotificationCenter.DefaultCenter().AddObserver(heard, m);
+	}
+
+	void LevelHasStarted() { names.Add("LevelHasStarted"); }
+	void BlueStoneCollected() { names.Add("BlueStoneCollected"); }
+	void MedallionCollected() { names.Add("MedallionCollected"); }
+	void ResetCharacter() { names.Add("ResetCharacter"); }
+	void GameOver() { names.Add("GameOver"); }
+	void RestartLevel() { names.Add("RestartLevel"); }
+	void LoadNextLevel() { names.Add("LoadNextLevel"); }
+	void LoadMainMenu() { names.Add("LoadMainMenu"); }
+}
