@@ -9,11 +9,12 @@ public class LevelPlayTests
 	GameManager game;
 	AudioManager sound;
 
-	void Load(string level)
+	void Load(string level, System.Action before = null)
 	{
 		Host.Reset();
 		LevelScene.Register();
 		Host.RegisterScene("MainMenu", () => { });
+		if (before != null) before();
 		Heard.names.Clear();
 		Application.LoadLevel(level);
 		Heard.Listen();
@@ -185,6 +186,147 @@ public class LevelPlayTests
 		Assert.Equal(0, game.totalCollectedSoulShard + game.totalCollectedMedallion);
 		Assert.Equal(0.2f, GameObject.Find("MainThemeAudioSource(Clone)").audio.volume);
 		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Job10_PauseResumeRestartNextLevelAndMainMenu()
+	{
+		Load("Level_1", () =>
+		{
+			PlayerPrefs.SetInt("Level_1_Star_2", 1);
+			PlayerPrefs.SetFloat("Level_1_star_2_savedXPos", -100);
+			PlayerPrefs.SetFloat("Level_1_star_2_savedYPos", 80);
+		});
+		Assert.Equal(new Vector3(-100, 80, -5), GameObject.Find("Star_2_Point").transform.localPosition);
+		Assert.NotNull(GameObject.Find("Star_2_Point").transform.Find("StarObjectPanel(Clone)"));
+		Assert.NotNull(GameObject.Find("Star_1_Point").transform.Find("StarEmpty(Clone)"));
+		Assert.True(GameObject.Find("StopButton").activeSelf);
+		AudioSource click = Get<AudioSource>("ButtonClickNormal");
+		Host.Frame();
+		Assert.Equal(click, Get<UIButton>("HomeButton").soundOnClick);
+		Assert.Equal(click, Get<UIStateToggleBtn>("PauseButton").soundToPlay);
+
+		UIStateToggleBtn pause = Get<UIStateToggleBtn>("PauseButton");
+		LevelScene.Tap("PauseButton");                         // too early: only the toggle goes back
+		Assert.Equal(0, pause.StateNum);
+		Assert.Equal(1f, Time.timeScale);
+		Start();
+		LevelScene.Tap("PauseButton");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal("Bring In Back", Get<UIPanel>("SemiTransparentBlockPanel").lastTransition);
+		Assert.Equal("Bring In Forward", Get<UIPanel>("PlayPanel").lastTransition);
+		float pausedX = X;
+		Host.Run(0.4f);
+		Assert.Equal(pausedX, X);
+		LevelScene.Tap("PlayButton");                          // resumes after half a second of real time
+		Assert.Equal(0, pause.StateNum);
+		Assert.Equal("Bring In Back", Get<UIPanel>("PlayPanel").lastTransition);
+		Host.Run(0.4f);
+		Assert.Equal(0f, Time.timeScale);
+		Host.Run(0.2f);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(X > pausedX);
+
+		LevelScene.Tap("RetryLevelButton");
+		LevelScene.Tap("RestartButton");
+		Assert.Single(Heard.names.FindAll(n => n == "RestartLevel"));
+		Host.Run(0.9f);
+		Assert.True(game);
+		Host.Run(0.2f);
+		Assert.False(game);                                    // the level was loaded again
+		Assert.Equal("Level_1", Application.loadedLevelName);
+
+		string[][] moves = { new[] { "Level_4", "NextLevelButton", "Level_5" }, new[] { "Level_19", "NextLevelButton", "Level_21" },
+			new[] { "Level_20", "NextLevelButton", "MainMenu" }, new[] { "Level_7", "homeButton", "MainMenu" } };
+		foreach (string[] move in moves)
+		{
+			Load(move[0]);
+			Start();
+			LevelScene.Tap(move[1]);
+			Assert.Contains(move[2] == "MainMenu" ? "LoadMainMenu" : "LoadNextLevel", Heard.names);
+			Host.Run(1.1f);
+			Assert.Equal(move[2], Application.loadedLevelName);
+		}
+
+		Load("Level_3", () =>
+		{
+			PlayerPrefs.SetInt("MuteSoundFX", 1);
+			Host.RegisterScene("Level_3", () => { LevelScene.Build(3); Get<GameManager>("_GameManager").allowToStop = false; });
+		});
+		Host.Frame();
+		Assert.Null(GameObject.Find("StopButton"));
+		Assert.Null(Get<UIButton>("HomeButton").soundOnClick);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Job15_SoundsAndMainThemeFollowTheMuteSettingsAndLevels()
+	{
+		Load("Level_1");
+		Assert.Equal(sound.soundFXSource[12], Get<AudioSource>("JumpSound"));
+		GameObject theme = GameObject.Find("MainThemeAudioSource(Clone)");
+		Assert.True(theme.audio.isPlaying);
+		Assert.Equal("theme_world_1", theme.audio.clip.name);
+		Assert.False(Get<AudioSource>("AmbianceSoundFX").isPlaying);
+		Start();
+		Host.Run(0.2f);
+		LevelScene.Tap("JumpButton");
+		Host.Frame();
+		AudioSource jump = sound.soundFXSource[12];
+		Assert.Equal(jump.clip, jump.lastOneShot);
+		Assert.InRange(jump.pitch, 1.5f, 1.8f);
+		GameObject.FindWithTag("characterMesh").SendMessage("FootStepSound");   // the run animation's event, in the air
+		Assert.Null(sound.soundFXSource[8].lastOneShot);
+		Host.Run(1f);
+		GameObject.FindWithTag("characterMesh").SendMessage("FootStepSound");
+		Assert.Equal(sound.soundFXSource[8].clip, sound.soundFXSource[8].lastOneShot);
+		Assert.InRange(sound.soundFXSource[8].pitch, 0.8f, 1.1f);
+
+		Application.LoadLevel("Level_2");                      // the same theme plays on
+		Host.Frame();
+		Assert.Equal(theme, GameObject.Find("MainThemeAudioSource(Clone)"));
+		Application.LoadLevel("Level_11");                     // world 2: a new theme
+		Host.Frame();
+		Assert.False(theme);
+		Assert.Equal("theme_world_2", GameObject.Find("MainThemeAudioSource(Clone)").audio.clip.name);
+
+		Load("Level_21", () => PlayerPrefs.SetInt("MuteMusic", 1));
+		Assert.Null(GameObject.Find("MainThemeAudioSource(Clone)"));
+		Assert.True(Get<AudioSource>("AmbianceSoundFX").isPlaying);
+		Assert.Equal("ambiance_World_3", Get<AudioSource>("AmbianceSoundFX").clip.name);
+
+		Load("Level_1", () => PlayerPrefs.SetInt("MuteSoundFX", 1));
+		Assert.True(sound.muteSound);
+		Assert.Null(GameObject.Find("JumpSound"));
+		GameObject fire = LevelScene.Make("Fire", "Untagged", Vector3.zero);
+		LevelScene.Add<AudioSource>(fire);
+		LevelScene.Add<DistanceCheck>(fire);
+		LevelScene.Add<Play3DSound>(fire);
+		Host.Run(1.1f);
+		Assert.Null(fire.GetComponent<AudioSource>());
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Job4_NoDoubleJumpOrLeanWhereTheLevelForbidsThem()
+	{
+		Load("Level_2", () => Host.RegisterScene("Level_2", () =>
+		{
+			LevelScene.Build(2);
+			GameManager g = Get<GameManager>("_GameManager");
+			g.allowToDoubleJump = g.allowToLeanDown = false;
+		}));
+		Start();
+		Host.Run(0.2f);
+		LevelScene.Tap("LeanButton");
+		Host.Frame();
+		Assert.Equal(2f, runner.character.height);
+		LevelScene.Tap("JumpButton");
+		Host.Run(0.3f);
+		LevelScene.Tap("JumpButton");
+		Host.Frame();
+		Assert.Equal(0, game.doubleJumpCount);
+		Assert.True(runner.moveVector.y < 10);
 	}
 
 	GameObject Trigger(string tag, Vector3 at)
