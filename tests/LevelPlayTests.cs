@@ -356,6 +356,16 @@ public class LevelPlayTests
 		Host.Run(0.3f);
 		Assert.True(X < backX - 3);
 
+		Vector3 ledge = new Vector3(X - 2, 3, 0);              // pull up onto a ledge, controls back afterwards
+		Trigger("pullUpReverse", ledge);
+		RunUntil(() => !runner.activateButtons);
+		Assert.Equal(ledge, runner.transform.position);
+		Host.Run(0.8f);
+		Assert.False(runner.activateButtons);
+		Host.Run(0.1f);
+		Assert.True(runner.activateButtons);
+		RunUntil(() => runner.character.isGrounded);
+
 		GameObject mushroom = Trigger("jumpingPlatform", new Vector3(X - 2, 1, 0));
 		JumpingPlatform platform = LevelScene.Add<JumpingPlatform>(mushroom);
 		platform.xForce = -10;
