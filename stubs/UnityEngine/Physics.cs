@@ -207,7 +207,7 @@ namespace UnityEngine
 					Collider a = colliders[i], b = colliders[j];
 					if (i == j || !Moves(a) || (Moves(b) && j < i) || !(a.isTrigger || b.isTrigger)) continue;
 					if (a.gameObject == b.gameObject || Ignored(a, b) || !Overlap(a, b)) continue;
-					now.Add(b.isTrigger ? Tuple.Create(b, a) : Tuple.Create(a, b)); // the trigger's object hears first, as in Unity
+					now.Add(b.isTrigger ? Tuple.Create(b, a) : Tuple.Create(a, b)); // the trigger's own object hears first: the pick-ups read hasTouched before the runner sets it
 				}
 			foreach (Tuple<Collider, Collider> pair in now)
 				if (!touching.Contains(pair) && pair.Item1.Live && pair.Item2.Live)
