@@ -11,6 +11,12 @@ public class BrokenGround : MonoBehaviour
 
     Collider boxCol;
 
+    public virtual void Awake()
+    {
+        NotificationCenter.DefaultCenter().AddObserver(this,"ResetCharacter");
+        boxCol = collsionObject.collider;
+    }
+
     public virtual IEnumerator OnTriggerEnter(Collider col)
     {
         if(col.tag == "Player")
