@@ -1,0 +1,109 @@
+using UnityEngine;
+using Xunit;
+
+// Job 14: the camera.
+public class CameraTests
+{
+	static Transform Rig()
+	{
+		Host.Build(WorldObjects.CameraRig);
+		return GameObject.Find("CameraHolder").transform;
+	}
+
+	static Transform Main { get { return GameObject.Find("Main Camera").transform; } }
+
+	static void AssertFollows(Transform holder)
+	{
+		Vector3 runner = W.Runner.transform.position;
+		Assert.InRange(holder.position.x, runner.x - 3, runner.x + 3);
+		Assert.InRange(holder.position.y, runner.y - 7, runner.y + 2.5f);
+	}
+
+	[Fact]
+	public void CameraFollowsTheRunnerLookingAheadHoldsAtADeathAndGoesToTheCheckpoint()
+	{
+		W.Level();
+		Transform holder = Rig();
+		W.Play();
+		while (W.X < 45) Host.Frame();
+		AssertFollows(holder);
+		Assert.InRange(holder.position.z, -22.5f, -20);
+		Assert.InRange(Main.localEulerAngles.y, 19, 20.5f);   // looking ahead in the running direction
+
+		W.Die();
+		Host.Frame();
+		Assert.NotEqual(0, Main.localPosition.x);   // shaking
+		Host.Run(1);
+		Vector3 held = holder.position;
+		Host.Run(0.8f);
+		Assert.True(Vector3.Distance(held, holder.position) < 0.3f);
+		Assert.True(Vector3.Distance(W.Runner.transform.position, holder.position) > 15);
+		Host.Run(0.4f);   // respawned at the checkpoint
+		Assert.Equal(Vector3.zero, Main.localPosition);
+		Assert.Equal(LevelScene.checkPointX, holder.position.x, 0);
+		Host.Run(1);
+		AssertFollows(holder);
+	}
+
+	[Fact]
+	public void CameraZoomsOnSpeedUpAndDownAndCirclesAfterEndOfLevel()
+	{
+		W.Level();
+		Transform holder = Rig();
+		W.Play();
+		Host.Run(1.5f);
+		W.Post("SpeedUp");
+		Host.Run(1.5f);
+		Assert.InRange(holder.position.z, -28.5f, -27.5f);
+		W.Post("SpeedDown");
+		Host.Run(1.5f);
+		Assert.InRange(holder.position.z, -22.5f, -21.5f);
+
+		W.Post("EndOfLevel");
+		Host.Run(2.9f);
+		Assert.InRange(holder.position.z, -13, -11.9f);
+		Transform hover = GameObject.Find("CameraHover").transform;
+		Assert.Equal(Vector3.zero, hover.localPosition);
+		Host.Run(0.5f);
+		Assert.NotEqual(Vector3.zero, hover.localPosition);
+		W.Post("SuperLeanDown");
+		Host.Frame();
+		Assert.NotEqual(0, Main.localPosition.y);   // a shake up and down
+	}
+
+	[Fact]
+	public void CamerasFitTheTargetRatioFogIsOffForTheirRenderAndTheLookFollowsItsTarget()
+	{
+		W.Level();
+		Screen.width = 1024;
+		Screen.height = 768;
+		Camera wide = null, capped = null, gui = null;
+		Transform look = null;
+		Host.Build(() =>
+		{
+			(wide = W.Add<Camera>(W.Obj("WideCamera", 0))).fieldOfView = 30;
+			W.Add<RatioFixMainCamera>(wide.gameObject);
+			(capped = W.Add<Camera>(W.Obj("CappedCamera", 0))).fieldOfView = 45;
+			RatioFixMainCamera fix = W.Add<RatioFixMainCamera>(capped.gameObject);
+			fix.useMaxThisRatio = true;
+			fix.fovMax = 55;
+			(gui = W.Add<Camera>(W.Obj("OtherGuiCamera", 0))).orthographicSize = 360;
+			W.Add<GuiCamOrthoScaleFactor>(gui.gameObject);
+			look = W.Obj("Looker", 0, 5).transform;
+			W.Add<CharacterMouseLook>(look.gameObject).targetTransform = W.Runner.transform;
+			W.Add<DisableFog>(wide.gameObject);
+		});
+		Assert.Equal(30 * 1.78f / (1024f / 768), wide.fieldOfView, 3);
+		Assert.Equal(55, capped.fieldOfView);
+		Assert.Equal(360 * 1.78f / (1024f / 768), gui.orthographicSize, 3);
+
+		RenderSettings.fog = true;
+		wide.gameObject.SendMessage("OnPreRender");
+		Assert.False(RenderSettings.fog);
+		wide.gameObject.SendMessage("OnPostRender");
+		Assert.True(RenderSettings.fog);
+
+		Host.Frame();
+		Assert.Equal((W.Runner.transform.position - look.position).normalized, look.TransformDirection(Vector3.forward));
+	}
+}
