@@ -41,7 +41,7 @@ public class HazardTests
 			portal.objectOffset = 5;
 			portal.duration = 0.5f;
 		});
-		Heard heard = Heard.Of("SuperLeanDown", "BreakObject", "ActivateTrigger");
+		Observed heard = Observed.Of("SuperLeanDown", "BreakObject", "ActivateTrigger");
 		GameObject stone = GameObject.Find("StoneBlock"), portalObject = GameObject.Find("Portal");
 		Assert.Equal(8, moved.transform.position.y);
 		W.Play();

@@ -36,7 +36,7 @@ public class TutorialTests
 	{
 		W.Level();
 		PopUp(10);
-		Heard heard = Heard.Of("TutorialEnabled");
+		Observed heard = Observed.Of("TutorialEnabled");
 		Assert.Equal("Action : Jump", W.Get<SpriteText>("TutorialText").Text);
 		Assert.Equal("Tap the jump button", W.Get<SpriteText>("TutorialTextSecondary").Text);
 		W.Play();

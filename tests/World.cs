@@ -43,13 +43,13 @@ static class W
 }
 
 // An observer as any in the scene: records the notifications a test listens for.
-public class Heard : MonoBehaviour
+public class Observed : MonoBehaviour
 {
 	public readonly List<string> names = new List<string>();
 
-	public static Heard Of(params string[] names)
+	public static Observed Of(params string[] names)
 	{
-		Heard heard = new GameObject("Heard").AddComponent<Heard>();
+		Observed heard = new GameObject("Observed").AddComponent<Observed>();
 		foreach (string name in names) NotificationCenter.DefaultCenter().AddObserver(heard, name);
 		return heard;
 	}
