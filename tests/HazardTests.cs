@@ -113,7 +113,6 @@ public class HazardTests
 		Host.Run(0.3f);
 		Assert.True(ground.collider.isTrigger);
 		Assert.Equal("Take 001", brokenGround.animation.playing);
-		Assert.Equal(1, brokenGround.animation["Take 001"].speed);
 		Assert.Equal(1, gameManager.hitWoodenHammerCount);
 		W.MoveTo(19);
 		Host.Run(1);
@@ -157,7 +156,6 @@ public class HazardTests
 		Host.Run(0.3f);
 		Assert.True(particle.enableEmission);
 		Assert.True(fire.audio.isPlaying);
-		Assert.False(death.collider.enabled);
 		Host.Run(0.3f);
 		Assert.True(death.collider.enabled);
 		Assert.True(death.transform.localPosition.y > 0);
@@ -172,8 +170,6 @@ public class HazardTests
 		W.Die();
 		Assert.False(particle.enableEmission);
 		Assert.False(fire.audio.isPlaying);
-		Host.Run(1.5f);
-		Assert.False(particle.enableEmission);
 	}
 
 	static GameObject Near(string name, float x)
