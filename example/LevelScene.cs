@@ -166,6 +166,20 @@ public static class LevelScene
 		guiCam.orthographicSize = 360;
 		Add<UIManager>(Make("_UIManager_InGame", "Untagged", Vector3.zero));
 
+		// made (so woken and observing) before ButtonPanelManager: at EndOfLevel its coroutine marks the stars
+		// one frame on, just before ButtonPanelManager's reads them
+		ScoreManager score = Add<ScoreManager>(Make("_ScoreManager", "scoreManager", Vector3.zero));
+		score.star_1 = StarAchieve.reachFinish;
+		score.star_1_Threshold = 1;
+		score.star_2 = StarAchieve.collectSoulStone;
+		score.star_2_Threshold = blueStoneX.Length;
+		score.star_3 = StarAchieve.collectAllMedallion;
+		score.star_3_Threshold = 1;
+		score.starMissionText = Add<SpriteText>(Prefab("StarMissionText"));
+		GameObject scoreText = Prefab("ScoreTextPanel", typeof(UIPanel));
+		PrefabChild(scoreText, "ScoreText", typeof(SpriteText));
+		score.scoreTextPanel = (UIPanel)scoreText.GetComponent(typeof(UIPanel));
+
 		ButtonPanelManager buttons = Add<ButtonPanelManager>(Make("_ButtonPanelManager", "buttonPanelManager", Vector3.zero));
 		GameObject starPanel = Prefab("StarObjectPanel", typeof(UIPanel));
 		PrefabChild(starPanel, "Star", typeof(UIButton));
@@ -206,18 +220,6 @@ public static class LevelScene
 		Button("RetryLevelButton", Panel("RetryLevelPanel", null).transform, false);
 		Button("homeButton", Panel("HomeButtonPanel", null).transform, false);
 		Button("PlayButton", Panel("PlayPanel", null).transform, false);
-
-		ScoreManager score = Add<ScoreManager>(Make("_ScoreManager", "scoreManager", Vector3.zero));
-		score.star_1 = StarAchieve.reachFinish;
-		score.star_1_Threshold = 1;
-		score.star_2 = StarAchieve.collectSoulStone;
-		score.star_2_Threshold = blueStoneX.Length;
-		score.star_3 = StarAchieve.collectAllMedallion;
-		score.star_3_Threshold = 1;
-		score.starMissionText = Add<SpriteText>(Prefab("StarMissionText"));
-		GameObject scoreText = Prefab("ScoreTextPanel", typeof(UIPanel));
-		PrefabChild(scoreText, "ScoreText", typeof(SpriteText));
-		score.scoreTextPanel = (UIPanel)scoreText.GetComponent(typeof(UIPanel));
 	}
 
 	public static GameObject Panel(string name, Transform parent)

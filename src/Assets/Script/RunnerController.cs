@@ -1529,6 +1529,10 @@ public class RunnerController : MonoBehaviour {
                 var data = new Array (new object[] {trans, direction});
                 NotificationCenter.DefaultCenter().PostNotification(this, "CheckPointReached", data);
                 break;
+            case "endOfLevel":
+                if (!isDeath && gameManager.reachFinish == 0)
+                    NotificationCenter.DefaultCenter().PostNotification(this, "EndOfLevel");
+                break;
             case "jumpingPlatform":
                 isPlatformJumping = true;
                 break;

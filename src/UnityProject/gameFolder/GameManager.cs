@@ -220,6 +220,6 @@ public class GameManager : MonoBehaviour
 		
 		PlayerPrefs.SetInt("TotalBluestoneCount",savedBluestoneCount);
 		PlayerPrefs.SetInt("TotalMedallionCount",savedMedallionCount);
-		PlayerPrefs.SetInt("HasTreeLifeCount",savedHasTreeLifeCount);
+		PlayerPrefs.SetInt("HasThreeLifeCount",savedHasTreeLifeCount);
 	}
 }

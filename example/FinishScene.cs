@@ -1,0 +1,50 @@
+// The host's part for finishing a level, added to LevelScene's "Level_1".."Level_30" (Unity's saved scenes are not
+// in the repo): the missions board (MissionsBoardManager and the "Mission_3_Point" it hangs the first panel on) and
+// the Resources "MissionsPanel/Mission_<n>_Panel" it loads, blank panels holding MissionThresholdValue, the
+// "NextMissionSpawnPoint" the next panel hangs on, and a Mission_<n>_Manager child with its MissionParticleFX,
+// particle point and counter texts.
+using System;
+using UnityEngine;
+
+public static class FinishScene
+{
+	public static void Register()
+	{
+		for (int n = 1; n <= 30; n++)
+		{
+			int level = n;
+			Host.RegisterScene("Level_" + n, () => { LevelScene.Build(level); Build(); });
+		}
+	}
+
+	public static void Build()
+	{
+		Transform aligner = GameObject.Find("MissionPanelAligner").transform;
+		LevelScene.Make("Mission_3_Point", "Untagged", aligner.position + new Vector3(-120, -40, 0), aligner);
+		LevelScene.Add<MissionsBoardManager>(LevelScene.Make("_MissionsBoardManager", "Untagged", Vector3.zero));
+
+		GameObject particle = LevelScene.Prefab("MissionParticle", typeof(ParticleSystem));
+		GameObject success = LevelScene.Prefab("MissionSuccessIcon", typeof(Renderer));
+		GameObject fail = LevelScene.Prefab("MissionFailIcon", typeof(Renderer));
+		for (int n = 0; n < 8; n++)
+			Host.RegisterResource("MissionsPanel/Mission_" + n + "_Panel", MissionPanel(n, particle, success, fail));
+	}
+
+	static GameObject MissionPanel(int n, GameObject particle, GameObject success, GameObject fail)
+	{
+		GameObject panel = LevelScene.Prefab("Mission_" + n + "_Panel", typeof(UIPanel), typeof(MissionThresholdValue));
+		LevelScene.PrefabChild(panel, "NextMissionSpawnPoint").transform.position = new Vector3(0, -60, 0);
+		GameObject managerObject = LevelScene.PrefabChild(panel, "Mission_" + n + "_Manager", typeof(MissionParticleFX));
+		MissionParticleFX fx = (MissionParticleFX)managerObject.GetComponent(typeof(MissionParticleFX));
+		fx.particleFX = particle;
+		fx.successIcon = success;
+		fx.failIcon = fail;
+		Type type = Type.GetType("Mission_" + n + "_Manager, Manuganu");
+		Component manager = managerObject.AddComponent(type);
+		type.GetField("particlePoint").SetValue(manager, LevelScene.PrefabChild(panel, "ParticlePoint").transform);
+		foreach (string text in new string[] { "spriteText", "spriteText1", "spriteText2" })
+			if (type.GetField(text) != null)
+				type.GetField(text).SetValue(manager, LevelScene.PrefabChild(panel, text, typeof(SpriteText)).GetComponent(typeof(SpriteText)));
+		return panel;
+	}
+}
