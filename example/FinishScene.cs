@@ -23,25 +23,24 @@ public static class FinishScene
 		LevelScene.Make("Mission_3_Point", "Untagged", aligner.position + new Vector3(-120, -40, 0), aligner);
 		LevelScene.Add<MissionsBoardManager>(LevelScene.Make("_MissionsBoardManager", "Untagged", Vector3.zero));
 
-		GameObject particle = LevelScene.Prefab("MissionParticle", typeof(ParticleSystem));
-		GameObject success = LevelScene.Prefab("MissionSuccessIcon", typeof(Renderer));
-		GameObject fail = LevelScene.Prefab("MissionFailIcon", typeof(Renderer));
 		for (int n = 0; n < 8; n++)
-			Host.RegisterResource("MissionsPanel/Mission_" + n + "_Panel", MissionPanel(n, particle, success, fail));
+			Host.RegisterResource("MissionsPanel/Mission_" + n + "_Panel", MissionPanel(n));
 	}
 
-	static GameObject MissionPanel(int n, GameObject particle, GameObject success, GameObject fail)
+	static GameObject MissionPanel(int n)
 	{
 		GameObject panel = LevelScene.Prefab("Mission_" + n + "_Panel", typeof(UIPanel), typeof(MissionThresholdValue));
 		LevelScene.PrefabChild(panel, "NextMissionSpawnPoint").transform.position = new Vector3(0, -60, 0);
 		GameObject managerObject = LevelScene.PrefabChild(panel, "Mission_" + n + "_Manager", typeof(MissionParticleFX));
 		MissionParticleFX fx = (MissionParticleFX)managerObject.GetComponent(typeof(MissionParticleFX));
-		fx.particleFX = particle;
-		fx.successIcon = success;
-		fx.failIcon = fail;
-		Type type = Type.GetType("Mission_" + n + "_Manager, Manuganu");
+		fx.particleFX = LevelScene.Prefab("Mission_" + n + "_Particle", typeof(ParticleSystem));
+		fx.successIcon = LevelScene.Prefab("Mission_" + n + "_SuccessIcon", typeof(Renderer));
+		fx.failIcon = LevelScene.Prefab("Mission_" + n + "_FailIcon", typeof(Renderer));
+		Type type = typeof(MissionParticleFX).Assembly.GetType("Mission_" + n + "_Manager");
 		Component manager = managerObject.AddComponent(type);
-		type.GetField("particlePoint").SetValue(manager, LevelScene.PrefabChild(panel, "ParticlePoint").transform);
+		Transform point = LevelScene.PrefabChild(panel, "ParticlePoint").transform;
+		point.position = new Vector3(50, 0, 0);
+		type.GetField("particlePoint").SetValue(manager, point);
 		foreach (string text in new string[] { "spriteText", "spriteText1", "spriteText2" })
 			if (type.GetField(text) != null)
 				type.GetField(text).SetValue(manager, LevelScene.PrefabChild(panel, text, typeof(SpriteText)).GetComponent(typeof(SpriteText)));

@@ -7,9 +7,20 @@ public class FinishTests
 	GameManager gm;
 	RunnerController runner;
 
-	void Load(int level)
+	// Loads Level_N; with stars given (mission, threshold, x3), the level's ScoreManager has those star missions.
+	void Load(int level, params int[] stars)
 	{
 		FinishScene.Register();
+		if (stars.Length > 0)
+			Host.RegisterScene("Level_" + level, () =>
+			{
+				LevelScene.Build(level);
+				FinishScene.Build();
+				ScoreManager s = (ScoreManager)GameObject.Find("_ScoreManager").GetComponent(typeof(ScoreManager));
+				s.star_1 = (StarAchieve)stars[0]; s.star_1_Threshold = stars[1];
+				s.star_2 = (StarAchieve)stars[2]; s.star_2_Threshold = stars[3];
+				s.star_3 = (StarAchieve)stars[4]; s.star_3_Threshold = stars[5];
+			});
 		Application.LoadLevel("Level_" + level);
 		Host.Frame();
 		gm = (GameManager)GameObject.FindWithTag("gameManager").GetComponent(typeof(GameManager));
@@ -97,6 +108,92 @@ public class FinishTests
 		foreach (string panel in new string[] { "NextLevelPanel", "RetryLevelPanel", "HomeButtonPanel" })
 			Assert.Equal("Bring In Forward", Transition(GameObject.Find(panel)));
 		Assert.Equal("Bring In Forward", Transition(GameObject.Find("NewRecordPanelPoint").transform.Find("NewRecordPanel(Clone)").gameObject));
+		Assert.Empty(Host.errors);
+	}
+
+	// A mission's success or fail icon: shown at its particle point, or hidden.
+	static bool Shown(int mission, string icon)
+	{
+		GameObject go = GameObject.Find("Mission_" + mission + "_" + icon + "Icon(Clone)");
+		Vector3 point = GameObject.Find("Mission_" + mission + "_Panel(Clone)").transform.Find("ParticlePoint").position;
+		return go.renderer.enabled && go.transform.position == point;
+	}
+
+	static string MissionText(int mission, string name)
+	{
+		Transform panel = GameObject.Find("Mission_" + mission + "_Panel(Clone)").transform;
+		return ((SpriteText)panel.Find(name).GetComponent(typeof(SpriteText))).Text;
+	}
+
+	// Job 8: the missions board under ScoreManager's three stars, each mission's count, success and fail icons.
+	[Fact]
+	public void MissionsCountAndShowSuccessOrFail()
+	{
+		Host.Reset();
+		Load(1, 1, 4, 3, 3, 5, 0);   // blue stones 4, don't die, don't stop
+		// star 3's panel hangs on Mission_3_Point, star 2's and star 1's each on the one before, with their thresholds
+		Transform panel = GameObject.Find("Mission_3_Point").transform;
+		foreach (string next in new string[] { "Mission_5_Panel(Clone)", "NextMissionSpawnPoint/Mission_3_Panel(Clone)", "NextMissionSpawnPoint/Mission_1_Panel(Clone)" })
+			panel = panel.Find(next);
+		Assert.Equal(4, ((MissionThresholdValue)panel.GetComponent(typeof(MissionThresholdValue))).missionThresholdValue);
+		Assert.Equal(3, ((MissionThresholdValue)panel.parent.parent.GetComponent(typeof(MissionThresholdValue))).missionThresholdValue);
+		Assert.Equal("/04", MissionText(1, "spriteText2"));
+
+		LevelScene.Tap("StopButton");   // the first halt fails "don't stop"
+		Host.Frame();
+		Assert.True(Shown(5, "Fail"));
+		Assert.Equal("MissionFailSound", Sound("MissionFailSound").lastOneShot.name);
+		LevelScene.Tap("StopButton");
+		while (runner.transform.position.x < 60) Host.Frame();
+		Assert.Equal("03", MissionText(1, "spriteText1"));
+		Assert.False(Shown(1, "Success"));
+		runner.transform.position = new Vector3(83.5f, runner.transform.position.y, 0);
+		Host.Run(0.2f);   // the 4th blue stone reaches the threshold
+		Assert.Equal("04", MissionText(1, "spriteText1"));
+		Assert.True(Shown(1, "Success"));
+		Assert.NotNull(GameObject.Find("Mission_1_Particle(Clone)"));
+		Assert.Equal("StarSound", Sound("StarSound").lastOneShot.name);
+		Assert.False(Shown(3, "Fail"));
+		runner.transform.position = new Vector3(68, runner.transform.position.y, 0);
+		Host.Run(0.2f);   // a death fails "don't die"
+		Assert.True(Shown(3, "Fail"));
+		Host.Run(2.5f);   // back at the checkpoint: the count is the saved total again, the icon taken back
+		Assert.False(runner.isDeath);
+		Assert.Equal("03", MissionText(1, "spriteText1"));
+		Assert.False(Shown(1, "Success"));
+		Assert.Empty(Host.errors);
+
+		Host.Reset();
+		Load(1, 0, 250, 3, 3, 5, 0);   // time left beats 4:10, don't die, don't stop: all won at a clean finish
+		Host.Run(1.5f);
+		Assert.Equal("00:01", MissionText(0, "spriteText"));
+		Assert.False(Shown(0, "Success"));
+		RunToFinish(75);
+		Assert.True(Shown(0, "Success") && Shown(3, "Success") && Shown(5, "Success"));
+		Assert.False(Shown(0, "Fail") || Shown(3, "Fail") || Shown(5, "Fail"));
+		Host.Frame();   // the time left counts in the score, with 5 blue stones, a medallion, 3 spirits, finish, no halt
+		Assert.Equal(Mathf.CeilToInt(gm.timeSinceLevelStartRewind) * 10 + 50 + 1000 + 3000 + 1000 + 2000, PlayerPrefs.GetInt("Level_1_FinalScore"));
+
+		Host.Reset();
+		Load(1, 0, 2, 2, 1, 6, 1);   // a 4:58 time fails after 2 s; a medallion; a stone block broken
+		Host.Build(() =>
+		{
+			GameObject block = LevelScene.Make("StoneBlock", "breakableObjects", new Vector3(50, 0.5f, 0));
+			LevelScene.Box(block, Vector3.one, false);
+			LevelScene.Add<Renderer>(block);
+			LevelScene.Add<BreakableObjects_Stone>(block).particleFX = LevelScene.Prefab("StoneFX", typeof(ParticleSystem));
+		});
+		Host.Run(1.9f);
+		Assert.False(Shown(0, "Fail"));
+		Host.Run(0.2f);
+		Assert.True(Shown(0, "Fail"));
+		Assert.Equal("1", MissionText(2, "spriteText1"));
+		Assert.True(Shown(2, "Success"));
+		// the runner's super lean down landing on the block posts SuperHit with it
+		NotificationCenter.DefaultCenter().PostNotification(runner, "SuperHit", GameObject.Find("StoneBlock"));
+		Host.Frame();
+		Assert.Equal(1, gm.brokenObjects);
+		Assert.True(Shown(6, "Success"));
 		Assert.Empty(Host.errors);
 	}
 }
