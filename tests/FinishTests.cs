@@ -28,10 +28,10 @@ public class FinishTests
 		LevelScene.Tap("PlayButtonGlobal");
 	}
 
-	// Runs past the death trap (from x 60 the runner is moved on to x), then into the finish.
+	// Runs up to the death trap, is moved on past it to x, and runs into the finish.
 	void RunToFinish(float x)
 	{
-		while (runner.transform.position.x < 60) Host.Frame();
+		while (runner.transform.position.x < LevelScene.trapX - 4) Host.Frame();
 		runner.transform.position = new Vector3(x, runner.transform.position.y, 0);
 		for (int i = 0; i < 500 && gm.reachFinish == 0; i++) Host.Frame();
 		Assert.Equal(1, gm.reachFinish);
@@ -53,10 +53,10 @@ public class FinishTests
 		PlayerPrefs.SetInt("TotalStarCount", 2);
 		PlayerPrefs.SetInt("Level_1_FinalScore", 5000);
 		Load(1);
-		RunToFinish(88);   // the blue stones at 84 and 86 missed: 3 of 5, star 2 (all blue stones) fails
+		RunToFinish(LevelScene.blueStoneX[4] + 2);   // the last blue stone missed: 4 of 5, star 2 (all of them) fails
 
 		Assert.Equal(1, gm.dontStopTillFinish);
-		Assert.Equal(103, PlayerPrefs.GetInt("TotalBluestoneCount"));
+		Assert.Equal(104, PlayerPrefs.GetInt("TotalBluestoneCount"));
 		Assert.Equal(3, PlayerPrefs.GetInt("TotalMedallionCount"));
 		Assert.Equal(7, PlayerPrefs.GetInt("StopCount"));
 		Assert.Equal(5, PlayerPrefs.GetInt("HasThreeLifeCount"));
@@ -66,15 +66,15 @@ public class FinishTests
 		Host.Frame();
 		runner.transform.position = finish;
 		Host.Frame();
-		Assert.Equal(103, PlayerPrefs.GetInt("TotalBluestoneCount"));
+		Assert.Equal(104, PlayerPrefs.GetInt("TotalBluestoneCount"));
 		Assert.Equal(5, PlayerPrefs.GetInt("HasThreeLifeCount"));
 
 		Host.Run(1.2f);
 		Assert.Equal(0f, runner.moveVector.x);
 		Assert.Equal("finishLevel", GameObject.FindWithTag("characterMesh").animation.playing);
 		Assert.Equal(0.05f, Sound("MainThemeAudioSource(Clone)").volume);
-		// 3 spirits, 3 blue stones, a medallion, finish, no halt; no time mission on this board
-		Assert.Equal(3000 + 30 + 1000 + 1000 + 2000, PlayerPrefs.GetInt("Level_1_FinalScore"));
+		// 3 spirits, 4 blue stones, a medallion, finish, no halt; no time mission on this board
+		Assert.Equal(3000 + 40 + 1000 + 1000 + 2000, PlayerPrefs.GetInt("Level_1_FinalScore"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Level_1_Star_1"));
 		Assert.False(PlayerPrefs.HasKey("Level_1_Star_2"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Level_1_Star_3"));
@@ -97,12 +97,12 @@ public class FinishTests
 		Host.Run(1.0f);   // 4.3 s after the stars the score panel comes in and counts up
 		Assert.Equal("Bring In Forward", Transition(GameObject.Find("ScoreTextPanel(Clone)")));
 		int shown = int.Parse(Text("ScoreText"));
-		Assert.InRange(shown, 1, 7029);
+		Assert.InRange(shown, 1, 7039);
 		Assert.True(Sound("ScoreCounterSound").isPlaying);
 		Assert.Null(Transition(GameObject.Find("NextLevelPanel")));
 		Input.mouseButtonsDown.Add(0);   // a tap shows the score at once
 		Host.Frame();
-		Assert.Equal("7030", Text("ScoreText"));
+		Assert.Equal("7040", Text("ScoreText"));
 		Host.Frame();
 		Assert.False(Sound("ScoreCounterSound").isPlaying);
 		foreach (string panel in new string[] { "NextLevelPanel", "RetryLevelPanel", "HomeButtonPanel" })
@@ -144,17 +144,16 @@ public class FinishTests
 		Assert.True(Shown(5, "Fail"));
 		Assert.Equal("MissionFailSound", Sound("MissionFailSound").lastOneShot.name);
 		LevelScene.Tap("StopButton");
-		while (runner.transform.position.x < 60) Host.Frame();
+		while (runner.transform.position.x < LevelScene.checkPointX + 1) Host.Frame();
 		Assert.Equal("03", MissionText(1, "spriteText1"));
 		Assert.False(Shown(1, "Success"));
-		runner.transform.position = new Vector3(83.5f, runner.transform.position.y, 0);
-		Host.Run(0.2f);   // the 4th blue stone reaches the threshold
+		while (runner.transform.position.x < LevelScene.blueStoneX[3] + 1) Host.Frame();   // the 4th reaches the threshold
 		Assert.Equal("04", MissionText(1, "spriteText1"));
 		Assert.True(Shown(1, "Success"));
 		Assert.NotNull(GameObject.Find("Mission_1_Particle(Clone)"));
 		Assert.Equal("StarSound", Sound("StarSound").lastOneShot.name);
 		Assert.False(Shown(3, "Fail"));
-		runner.transform.position = new Vector3(68, runner.transform.position.y, 0);
+		runner.transform.position = new Vector3(LevelScene.trapX - 2, runner.transform.position.y, 0);
 		Host.Run(0.2f);   // a death fails "don't die"
 		Assert.True(Shown(3, "Fail"));
 		Host.Run(2.5f);   // back at the checkpoint: the count is the saved total again, the icon taken back
@@ -168,7 +167,7 @@ public class FinishTests
 		Host.Run(1.5f);
 		Assert.Equal("00:01", MissionText(0, "spriteText"));
 		Assert.False(Shown(0, "Success"));
-		RunToFinish(75);
+		RunToFinish(LevelScene.trapX + 5);
 		Assert.True(Shown(0, "Success") && Shown(3, "Success") && Shown(5, "Success"));
 		Assert.False(Shown(0, "Fail") || Shown(3, "Fail") || Shown(5, "Fail"));
 		Host.Frame();   // the time left counts in the score, with 5 blue stones, a medallion, 3 spirits, finish, no halt
@@ -178,8 +177,8 @@ public class FinishTests
 		Load(1, 0, 2, 2, 1, 6, 1);   // a 4:58 time fails after 2 s; a medallion; a stone block broken
 		Host.Build(() =>
 		{
-			GameObject block = LevelScene.Make("StoneBlock", "breakableObjects", new Vector3(50, 0.5f, 0));
-			LevelScene.Box(block, Vector3.one, false);
+			GameObject block = LevelScene.Make("StoneBlock", "breakableObjects", new Vector3(LevelScene.medallionX + 6, 0.5f, 0));
+			LevelScene.Box(block, new Vector3(4, 1, 10), false);
 			LevelScene.Add<Renderer>(block);
 			LevelScene.Add<BreakableObjects_Stone>(block).particleFX = LevelScene.Prefab("StoneFX", typeof(ParticleSystem));
 		});
@@ -187,11 +186,13 @@ public class FinishTests
 		Assert.False(Shown(0, "Fail"));
 		Host.Run(0.2f);
 		Assert.True(Shown(0, "Fail"));
+		while (runner.transform.position.x < LevelScene.medallionX + 1) Host.Frame();
 		Assert.Equal("1", MissionText(2, "spriteText1"));
 		Assert.True(Shown(2, "Success"));
-		// the runner's super lean down landing on the block posts SuperHit with it
-		NotificationCenter.DefaultCenter().PostNotification(runner, "SuperHit", GameObject.Find("StoneBlock"));
-		Host.Frame();
+		LevelScene.Tap("JumpButton");   // a super lean down onto the block breaks it
+		Host.Run(0.12f);
+		LevelScene.Tap("LeanButton");
+		Host.Run(0.2f);
 		Assert.Equal(1, gm.brokenObjects);
 		Assert.True(Shown(6, "Success"));
 		Assert.Empty(Host.errors);
