@@ -23,6 +23,11 @@ public class FinishTests
 			});
 		Application.LoadLevel("Level_" + level);
 		Host.Frame();
+		Play();
+	}
+
+	void Play()
+	{
 		gm = (GameManager)GameObject.FindWithTag("gameManager").GetComponent(typeof(GameManager));
 		runner = (RunnerController)GameObject.FindWithTag("Player").GetComponent(typeof(RunnerController));
 		LevelScene.Tap("PlayButtonGlobal");
@@ -196,5 +201,60 @@ public class FinishTests
 		Assert.Equal(1, gm.brokenObjects);
 		Assert.True(Shown(6, "Success"));
 		Assert.Empty(Host.errors);
+	}
+
+	// Job 9: achievements from the saved totals, every second and at the end of a level; a restart stops the checks.
+	[Fact]
+	public void AchievementsAreSavedOnceFromTheTotals()
+	{
+		Host.Reset();
+		string[] keys = { "StopCount", "DoubleJumpCount", "ActivatedPlatformsCount", "BrokenStoneBlocksCount", "GlideTime", "HitWoodenHammerCount",
+			"TotalBluestoneCount", "TotalMedallionCount", "ReachWithoutStepCount", "HasThreeLifeCount", "TotalStarCount" };
+		int[] values = { 99, 100, 25, 50, 40, 10, 996, 89, 4, 4, 25 };
+		for (int i = 0; i < keys.Length; i++) PlayerPrefs.SetInt(keys[i], values[i]);
+		Load(9);
+		Host.Run(0.2f);
+		foreach (string a in new string[] { "DoubleJump_100_Times", "Activate_25_Platforms", "Break_50_StoneBlocks", "Glide_40_seconds", "Hit_10_TimesToWoodenHammer" })
+			Assert.Equal(a + " 1", a + " " + PlayerPrefs.GetInt(a));
+		Assert.False(PlayerPrefs.HasKey("Halt_100_Times"));
+		PlayerPrefs.SetInt("Glide_40_seconds", 0);   // saved once only
+		Host.Run(1);
+		Assert.Equal(0, PlayerPrefs.GetInt("Glide_40_seconds"));
+
+		LevelScene.Tap("StopButton");   // the 100th halt, then at once a restart: no more checks in this run
+		Host.Frame();
+		LevelScene.Tap("RestartButton");
+		Host.Run(0.9f);
+		Assert.False(PlayerPrefs.HasKey("Halt_100_Times"));
+		Host.Run(0.3f);   // the level again, with the halt saved
+		Assert.Equal(1, PlayerPrefs.GetInt("Halt_100_Times"));
+
+		Play();   // world 1's last level, into the finish in the air, with all spirits: 4 blue stones, a medallion, 2 stars
+		while (runner.transform.position.x < LevelScene.trapX - 4) Host.Frame();
+		runner.transform.position = new Vector3(LevelScene.endX - 8, runner.transform.position.y, 0);
+		Host.Frame();
+		LevelScene.Tap("JumpButton");
+		for (int i = 0; i < 100 && gm.reachFinish == 0; i++) Host.Frame();
+		Host.Run(0.2f);
+		foreach (string a in new string[] { "CompleteWorld_1", "UnlockABonusLevel", "Collect_200_Bluestones", "Collect_500_Bluestones",
+			"Collect_1000_Bluestones", "Collect_30_Medallion", "Collect_60_Medallion", "Collect_90_Medallion", "CompleteWithoutStepRedLine",
+			"Complete_5_LevelWithoutDying", "Level_11Unlock", "Level_10Unlock" })
+			Assert.Equal(a + " 1", a + " " + PlayerPrefs.GetInt(a));
+		Assert.False(PlayerPrefs.HasKey("Level_20Unlock") || PlayerPrefs.HasKey("Get_3_StarsInLevel_10"));
+		Assert.Empty(Host.errors);
+	}
+
+	// The finish does not end the level for a dead runner thrown into it.
+	[Fact]
+	public void ADeadRunnerDoesNotFinish()
+	{
+		Host.Reset();
+		Load(1);
+		runner.transform.position = new Vector3(LevelScene.trapX - 2, runner.transform.position.y, 0);
+		Host.Run(0.1f);
+		Assert.True(runner.isDeath);
+		runner.transform.position = new Vector3(LevelScene.endX, runner.transform.position.y, 0);
+		Host.Frame();
+		Assert.Equal(0, gm.reachFinish);
 	}
 }

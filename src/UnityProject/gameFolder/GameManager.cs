@@ -63,7 +63,6 @@ public class GameManager : MonoBehaviour
 		NotificationCenter.DefaultCenter().AddObserver(this,"CharacterFallAndDeath");
 		NotificationCenter.DefaultCenter().AddObserver(this,"ResetCharacter");
 		NotificationCenter.DefaultCenter().AddObserver(this,"CheckPointReached");
-		NotificationCenter.DefaultCenter().AddObserver(this,"EndOfLevel");
 		NotificationCenter.DefaultCenter().AddObserver(this,"GameOver");
 		NotificationCenter.DefaultCenter().AddObserver(this,"RestartLevel");
 		NotificationCenter.DefaultCenter().AddObserver(this,"LoadMainMenu");
@@ -72,6 +71,7 @@ public class GameManager : MonoBehaviour
 		spiritCount = defaultSpiritCount;		
 		spawnPoint = GameObject.FindGameObjectWithTag("spawnPoint").transform;
 		InstantiateGO(character);
+		NotificationCenter.DefaultCenter().AddObserver(this,"EndOfLevel");
 		InstantiateGO(achievementManager);
 		
 		//total star count
