@@ -58,6 +58,7 @@ public class FinishTests
 		PlayerPrefs.SetInt("TotalStarCount", 2);
 		PlayerPrefs.SetInt("Level_1_FinalScore", 5000);
 		Load(1);
+		float star2X = GameObject.Find("Star_2_Point").transform.localPosition.x, star3X = GameObject.Find("Star_3_Point").transform.localPosition.x;
 		RunToFinish(LevelScene.blueStoneX[4] + 2);   // the last blue stone missed: 4 of 5, star 2 (all of them) fails
 
 		Assert.Equal(1, gm.dontStopTillFinish);
@@ -87,10 +88,10 @@ public class FinishTests
 		Assert.Equal(1, PlayerPrefs.GetInt("Level_2Unlock"));
 		Assert.False(PlayerPrefs.HasKey("Level_10Unlock"));
 		// the won star 3 moves before the missed star 2, and the places are saved
-		Assert.Equal(150f, GameObject.Find("Star_2_Point").transform.position.x, 3);
-		Assert.Equal(50f, GameObject.Find("Star_3_Point").transform.position.x, 3);
-		Assert.Equal(150f, PlayerPrefs.GetFloat("Level_1_star_2_savedXPos"), 3);
-		Assert.Equal(50f, PlayerPrefs.GetFloat("Level_1_star_3_savedXPos"), 3);
+		Assert.Equal(star3X, GameObject.Find("Star_2_Point").transform.localPosition.x, 3);
+		Assert.Equal(star2X, GameObject.Find("Star_3_Point").transform.localPosition.x, 3);
+		Assert.Equal(star3X, PlayerPrefs.GetFloat("Level_1_star_2_savedXPos"), 3);
+		Assert.Equal(star2X, PlayerPrefs.GetFloat("Level_1_star_3_savedXPos"), 3);
 
 		Host.Run(3.4f);   // the new stars come in with their effect and sound
 		Transform star = GameObject.Find("Star_1_Point").transform.Find("StarObjectPanel(Clone)");
