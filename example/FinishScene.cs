@@ -8,15 +8,6 @@ using UnityEngine;
 
 public static class FinishScene
 {
-	public static void Register()
-	{
-		for (int n = 1; n <= 30; n++)
-		{
-			int level = n;
-			Host.RegisterScene("Level_" + n, () => { LevelScene.Build(level); Build(); });
-		}
-	}
-
 	public static void Build()
 	{
 		Transform aligner = GameObject.Find("MissionPanelAligner").transform;

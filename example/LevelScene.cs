@@ -39,6 +39,8 @@ public static class LevelScene
 		Managers(level);
 		Gui();
 		Course();
+		FinishScene.Build();
+		WorldObjects.CameraRig();
 	}
 
 	// EZGUI's part of a tap: a toggle button steps its state, then the button invokes its method.

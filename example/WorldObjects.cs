@@ -1,6 +1,6 @@
 // The host's part for the level's camera rig (Unity's saved scenes are not in the repo): the "CameraHolder" that
 // follows the runner (CameraFollow, ResetCameraHolder), its CameraHover pivot, and under it the "MainCamera"-tagged
-// camera (CameraShaker, RatioFixMainCamera, DisableFog). Made inside a scene build, after LevelScene.Build.
+// camera (CameraShaker, RatioFixMainCamera, DisableFog). Part of LevelScene.Build.
 using UnityEngine;
 
 public static class WorldObjects

@@ -6,7 +6,6 @@ public class CameraTests
 {
 	static Transform Rig()
 	{
-		Host.Build(WorldObjects.CameraRig);
 		return GameObject.Find("CameraHolder").transform;
 	}
 

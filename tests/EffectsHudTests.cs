@@ -64,7 +64,6 @@ public class EffectsHudTests
 	public void SnowRidesAboveTheCameraHolderAndDeadParticlesAreRemoved()
 	{
 		W.Level();
-		Host.Build(WorldObjects.CameraRig);
 		ParticleSystem sparks = null;
 		Transform snow = W.Build(() =>
 		{

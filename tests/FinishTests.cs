@@ -10,12 +10,11 @@ public class FinishTests
 	// Loads Level_N; with stars given (mission, threshold, x3), the level's ScoreManager has those star missions.
 	void Load(int level, params int[] stars)
 	{
-		FinishScene.Register();
+		LevelScene.Register();
 		if (stars.Length > 0)
 			Host.RegisterScene("Level_" + level, () =>
 			{
 				LevelScene.Build(level);
-				FinishScene.Build();
 				ScoreManager s = (ScoreManager)GameObject.Find("_ScoreManager").GetComponent(typeof(ScoreManager));
 				s.star_1 = (StarAchieve)stars[0]; s.star_1_Threshold = stars[1];
 				s.star_2 = (StarAchieve)stars[2]; s.star_2_Threshold = stars[3];
