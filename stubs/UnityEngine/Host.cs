@@ -46,7 +46,7 @@ namespace UnityEngine
 			quitRequested = false; openedURL = null;
 			Time.time = 0; Time.realtimeSinceStartup = 0; Time.timeScale = 1; Time.deltaTime = frameStep; Time.frameCount = 0; Time.levelLoadTime = 0;
 			Screen.width = 1280; Screen.height = 720;
-			Application.loadedLevelName = ""; Application.loadedLevel = 0;
+			Application.loadedLevelName = "";
 			QualitySettings.level = 3; RenderSettings.fog = false;
 			Random.generator = new System.Random(1);
 			// the ad SDKs' static events lose the handlers of the run before
@@ -369,12 +369,11 @@ namespace UnityEngine
 			}
 			destroys.RemoveAll(d => !Object.Alive(d.Key));
 			Application.loadedLevelName = name;
-			Application.loadedLevel = sceneOrder.IndexOf(name);
 			Time.levelLoadTime = Time.time;
 			loading = true;
 			try { Build(build); } finally { loading = false; }
 			op.isDone = true;
-			foreach (GameObject go in kept) if (!go.destroyed) go.SendMessage("OnLevelWasLoaded", Application.loadedLevel, SendMessageOptions.DontRequireReceiver);
+			foreach (GameObject go in kept) if (!go.destroyed) go.SendMessage("OnLevelWasLoaded", sceneOrder.IndexOf(name), SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

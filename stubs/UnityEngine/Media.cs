@@ -34,7 +34,6 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 
 		public void Play() { isPlaying = true; playedAt = Time.time; }
-		public void Stop() { isPlaying = false; }
 		public bool IsAlive()
 		{
 			if (isPlaying && !loop && Time.time - playedAt >= duration) isPlaying = false;

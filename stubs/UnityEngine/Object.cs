@@ -16,8 +16,6 @@ namespace UnityEngine
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 		public HideFlags hideFlags { get; set; }
 
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
-
 		internal static bool Alive(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 		public static implicit operator bool(Object o) { return Alive(o); }
 		public static bool operator ==(Object a, Object b)
@@ -70,7 +68,7 @@ namespace UnityEngine
 
 		public Transform transform { get { return ownTransform; } }
 		public bool activeSelf { get { return active; } }
-		public bool activeInHierarchy
+		internal bool activeInHierarchy
 		{
 			get { return active && (ownTransform.parent == null || ownTransform.parent.gameObject.activeInHierarchy); }
 		}

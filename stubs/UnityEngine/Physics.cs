@@ -77,7 +77,7 @@ namespace UnityEngine
 				Vector3 normal = Vector3.zero;
 				Set(ref normal, axis, Get(motion, axis) > 0 ? -1f : 1f);
 				flags |= axis != 1 ? CollisionFlags.Sides : Get(motion, axis) > 0 ? CollisionFlags.Above : CollisionFlags.Below;
-				hits.Add(new ControllerColliderHit(this, blocker, normal, motion.normalized));
+				hits.Add(new ControllerColliderHit(blocker, normal, motion.normalized));
 			}
 			isGrounded = (flags & CollisionFlags.Below) != 0;
 			collisionFlags = flags;
@@ -101,17 +101,14 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Transform transform { get { return collider.transform; } }
-		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 	}
 
 	public class ControllerColliderHit
 	{
-		internal ControllerColliderHit(CharacterController controller, Collider collider, Vector3 normal, Vector3 moveDirection)
+		internal ControllerColliderHit(Collider collider, Vector3 normal, Vector3 moveDirection)
 		{
-			this.controller = controller; this.collider = collider; this.normal = normal; this.moveDirection = moveDirection;
+			this.collider = collider; this.normal = normal; this.moveDirection = moveDirection;
 		}
-		public CharacterController controller { get; private set; }
 		public Collider collider { get; private set; }
 		public Transform transform { get { return collider.transform; } }
 		public GameObject gameObject { get { return collider.gameObject; } }
@@ -126,7 +123,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public const int DefaultRaycastLayers = ~(1 << 2);
+		const int DefaultRaycastLayers = ~(1 << 2);
 		internal static readonly HashSet<Tuple<Collider, Collider>> ignored = new HashSet<Tuple<Collider, Collider>>();
 		internal static readonly HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
 
@@ -176,7 +173,7 @@ namespace UnityEngine
 				}
 				if (miss || inside || enter > exit || enter > distance || enter >= best) continue;
 				best = enter;
-				hitInfo = new RaycastHit { collider = c, point = origin + dir * enter, distance = enter };
+				hitInfo = new RaycastHit { collider = c };
 			}
 			return best != float.MaxValue;
 		}

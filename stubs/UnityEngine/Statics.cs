@@ -23,7 +23,7 @@ namespace UnityEngine
 		public static float realtimeSinceStartup { get; internal set; }
 		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
 		public static float timeScale { get; set; }
-		public static int frameCount { get; internal set; }
+		internal static int frameCount { get; set; }
 	}
 
 	public static class Screen
@@ -51,7 +51,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string loadedLevelName { get; internal set; }
-		public static int loadedLevel { get; internal set; }
 
 		public static void LoadLevel(string name) { Host.RequestLoad(name); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Host.RequestLoad(name); }
