@@ -48,7 +48,8 @@ public static class Program
 		RunUntil(() => Application.loadedLevelName == "MainMenu", 5);
 		Host.Run(0.5f);
 		UIButton level2 = (UIButton)GameObject.Find("Level_2").GetComponent(typeof(UIButton));
-		Console.WriteLine("Level_2Unlock " + PlayerPrefs.GetInt("Level_2Unlock") + ", Level_2's button " + level2.color);
+		Console.WriteLine("Level_2Unlock " + PlayerPrefs.GetInt("Level_2Unlock") + ", Level_2's button "
+			+ (level2.color.r == 1f ? "lit " : "greyed ") + level2.color);
 		Console.WriteLine("Achievements saved: " + Achievements());
 		Console.WriteLine(Host.errors.Count == 0 ? "Played through with no script errors." : Host.errors.Count + " script errors.");
 		return Host.errors.Count == 0 ? 0 : 1;

@@ -18,6 +18,6 @@ public class StartTests
 		Assert.Contains("Died in the trap: spirits left 2", text);
 		Assert.Contains("Respawned at x 42", text);
 		Assert.Contains("Final score: 6050", text);
-		Assert.Contains("Level_2Unlock 1", text);
+		Assert.Contains("Level_2Unlock 1, Level_2's button lit", text);
 	}
 }
