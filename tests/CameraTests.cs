@@ -80,17 +80,17 @@ public class CameraTests
 		Transform look = null;
 		Host.Build(() =>
 		{
-			(wide = W.Add<Camera>(W.Obj("WideCamera", 0))).fieldOfView = 30;
-			W.Add<RatioFixMainCamera>(wide.gameObject);
-			(capped = W.Add<Camera>(W.Obj("CappedCamera", 0))).fieldOfView = 45;
-			RatioFixMainCamera fix = W.Add<RatioFixMainCamera>(capped.gameObject);
+			(wide = LevelScene.Add<Camera>(W.Obj("WideCamera", 0))).fieldOfView = 30;
+			LevelScene.Add<RatioFixMainCamera>(wide.gameObject);
+			(capped = LevelScene.Add<Camera>(W.Obj("CappedCamera", 0))).fieldOfView = 45;
+			RatioFixMainCamera fix = LevelScene.Add<RatioFixMainCamera>(capped.gameObject);
 			fix.useMaxThisRatio = true;
 			fix.fovMax = 55;
-			(gui = W.Add<Camera>(W.Obj("OtherGuiCamera", 0))).orthographicSize = 360;
-			W.Add<GuiCamOrthoScaleFactor>(gui.gameObject);
+			(gui = LevelScene.Add<Camera>(W.Obj("OtherGuiCamera", 0))).orthographicSize = 360;
+			LevelScene.Add<GuiCamOrthoScaleFactor>(gui.gameObject);
 			look = W.Obj("Looker", 0, 5).transform;
-			W.Add<CharacterMouseLook>(look.gameObject).targetTransform = W.Runner.transform;
-			W.Add<DisableFog>(wide.gameObject);
+			LevelScene.Add<CharacterMouseLook>(look.gameObject).targetTransform = W.Runner.transform;
+			LevelScene.Add<DisableFog>(wide.gameObject);
 		});
 		Assert.Equal(30 * 1.78f / (1024f / 768), wide.fieldOfView, 3);
 		Assert.Equal(55, capped.fieldOfView);

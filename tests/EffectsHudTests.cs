@@ -39,7 +39,7 @@ public class EffectsHudTests
 			GameObject go = W.Obj("ConfettiFX", 0);
 			W.Obj("ConfettiPoint_1", -2, 3, go);
 			W.Obj("ConfettiPoint_2", 2, 3, go);
-			ConfettiRePosiiton reposition = W.Add<ConfettiRePosiiton>(go);
+			ConfettiRePosiiton reposition = LevelScene.Add<ConfettiRePosiiton>(go);
 			reposition.confettiParticle = LevelScene.Prefab("Confetti", typeof(ParticleSystem));
 			reposition.confettiParticleSystem = new ParticleSystem[2];
 			return go.transform;
@@ -67,13 +67,13 @@ public class EffectsHudTests
 		ParticleSystem sparks = null;
 		Transform snow = W.Build(() =>
 		{
-			sparks = W.Add<ParticleSystem>(W.Obj("Sparks", 5));
+			sparks = LevelScene.Add<ParticleSystem>(W.Obj("Sparks", 5));
 			sparks.loop = false;
 			sparks.duration = 0.5f;
 			sparks.Play();
-			W.Add<ParticleDestroyer>(sparks.gameObject);
+			LevelScene.Add<ParticleDestroyer>(sparks.gameObject);
 			GameObject go = W.Obj("SnowParticle", 10, 0);
-			W.Add<SnowParticlleAttachToCamera>(go);
+			LevelScene.Add<SnowParticlleAttachToCamera>(go);
 			return go.transform;
 		});
 		Transform holder = GameObject.Find("CameraHolder").transform;
@@ -95,15 +95,15 @@ public class EffectsHudTests
 		W.Level();
 		Host.Build(() =>
 		{
-			W.Add<ButtonAlignment>(W.Obj("TopLeftPivot", 0));
-			W.Add<FitToScreenBorder>(W.Obj("TopCentrePivot", 0)).alignPoint = AlignPoint.up;
-			W.Add<FitToScreenBorder>(W.Obj("BottomCentrePivot", 0)).alignPoint = AlignPoint.down;
-			W.Add<ParentToGUIPoint>(W.Obj("ScoreLabel", 0)).transformName = "ScoreTextPoint";
-			W.Add<GlobalParentToPanel>(W.Obj("LifeLabel", 0)).targetPanelName = "GlobalPanel_LifeIcon";
-			W.Add<SunShineTurn>(W.Obj("SunShine", 0));
-			W.Add<Camera>(W.Obj("LoadingCamera", 0, 0));
-			W.Add<LoadingSceneAppiPosition>(W.Obj("LoadingLogo", 0));
-			W.Add<LoadingTextPosition>(W.Obj("LoadingText", 0));
+			LevelScene.Add<ButtonAlignment>(W.Obj("TopLeftPivot", 0));
+			LevelScene.Add<FitToScreenBorder>(W.Obj("TopCentrePivot", 0)).alignPoint = AlignPoint.up;
+			LevelScene.Add<FitToScreenBorder>(W.Obj("BottomCentrePivot", 0)).alignPoint = AlignPoint.down;
+			LevelScene.Add<ParentToGUIPoint>(W.Obj("ScoreLabel", 0)).transformName = "ScoreTextPoint";
+			LevelScene.Add<GlobalParentToPanel>(W.Obj("LifeLabel", 0)).targetPanelName = "GlobalPanel_LifeIcon";
+			LevelScene.Add<SunShineTurn>(W.Obj("SunShine", 0));
+			LevelScene.Add<Camera>(W.Obj("LoadingCamera", 0, 0));
+			LevelScene.Add<LoadingSceneAppiPosition>(W.Obj("LoadingLogo", 0));
+			LevelScene.Add<LoadingTextPosition>(W.Obj("LoadingText", 0));
 		});
 		Host.Run(1);
 		Assert.Equal(new Vector3(-640, 360, -975), GameObject.Find("TopLeftPivot").transform.position);
@@ -121,13 +121,13 @@ public class EffectsHudTests
 	{
 		Host.Build(() =>
 		{
-			W.Add<SpriteText>(W.Obj("LevelName" + suffix, 0));
-			W.Add<LevelNameText>(GameObject.Find("LevelName" + suffix));
-			W.Add<SpriteText>(W.Obj("NewScore" + suffix, 0));
-			W.Add<NewScoreTextChange>(GameObject.Find("NewScore" + suffix));
-			GameOverTextChange gameOver = W.Add<GameOverTextChange>(W.Obj("GameOver" + suffix, 0));
-			gameOver.textPrimary = W.Add<SpriteText>(W.Obj("GameOverPrimary" + suffix, 0));
-			gameOver.textSecondary = W.Add<SpriteText>(W.Obj("GameOverSecondary" + suffix, 0));
+			LevelScene.Add<SpriteText>(W.Obj("LevelName" + suffix, 0));
+			LevelScene.Add<LevelNameText>(GameObject.Find("LevelName" + suffix));
+			LevelScene.Add<SpriteText>(W.Obj("NewScore" + suffix, 0));
+			LevelScene.Add<NewScoreTextChange>(GameObject.Find("NewScore" + suffix));
+			GameOverTextChange gameOver = LevelScene.Add<GameOverTextChange>(W.Obj("GameOver" + suffix, 0));
+			gameOver.textPrimary = LevelScene.Add<SpriteText>(W.Obj("GameOverPrimary" + suffix, 0));
+			gameOver.textSecondary = LevelScene.Add<SpriteText>(W.Obj("GameOverSecondary" + suffix, 0));
 		});
 	}
 
@@ -164,11 +164,11 @@ public class EffectsHudTests
 		W.Level();
 		Host.Build(() =>
 		{
-			W.Add<ShowSoulShard>(W.Obj("SoulShardCounter", 0)).manager = GameObject.Find("_GameManager");
-			W.Add<ShowPassedTime>(W.Trigger("PassedTimeLine", 30));
-			W.Add<ShowFps>(W.Obj("Fps", 0));
-			W.Add<SpriteText>(W.Obj("FpsEZGUI", 0));
-			W.Add<ShowFpsEZGUI>(GameObject.Find("FpsEZGUI"));
+			LevelScene.Add<ShowSoulShard>(W.Obj("SoulShardCounter", 0)).manager = GameObject.Find("_GameManager");
+			LevelScene.Add<ShowPassedTime>(W.Trigger("PassedTimeLine", 30));
+			LevelScene.Add<ShowFps>(W.Obj("Fps", 0));
+			LevelScene.Add<SpriteText>(W.Obj("FpsEZGUI", 0));
+			LevelScene.Add<ShowFpsEZGUI>(GameObject.Find("FpsEZGUI"));
 		});
 		Host.Frame();
 		GUIText soul = Display("SoulShardText"), passed = Display("PassedTimeText");

@@ -11,10 +11,10 @@ public class EnemyTests
 		Transform enemy = W.Build(() =>
 		{
 			GameObject go = W.Obj("WalkingEnemy", 55);
-			W.Add<CharacterController>(go);
+			LevelScene.Add<CharacterController>(go);
 			LevelScene.Box(go, new Vector3(1, 2, 2), true);
-			W.Add<DistanceCheck>(go);
-			W.Add<BasicWalkingEnemy>(go).speed = 5;
+			LevelScene.Add<DistanceCheck>(go);
+			LevelScene.Add<BasicWalkingEnemy>(go).speed = 5;
 			W.Trigger("EnemyWalkShift", 50, 1, "enemyWalkShift");
 			return go.transform;
 		});
@@ -42,17 +42,17 @@ public class EnemyTests
 		return W.Build(() =>
 		{
 			GameObject near = W.Trigger("FlowerNearTrigger", 55, 20, "isPlayerNearTrigger");
-			W.Add<ShootingEnemyIsPlayerNear>(near);
+			LevelScene.Add<ShootingEnemyIsPlayerNear>(near);
 			GameObject bullet = LevelScene.Prefab("Bullet", typeof(AudioSource));
-			W.Add<Rigidbody>(bullet).useGravity = gravity;
+			LevelScene.Add<Rigidbody>(bullet).useGravity = gravity;
 			LevelScene.Box(bullet, new Vector3(0.5f, 0.5f, 0.5f), true);
-			BulletBomb bomb = W.Add<BulletBomb>(bullet);
+			BulletBomb bomb = LevelScene.Add<BulletBomb>(bullet);
 			bomb.particleMain = LevelScene.PrefabChild(bullet, "BulletParticle", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
 			bomb.particleSecondary = LevelScene.PrefabChild(bullet, "BulletExplosion", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
 			bomb.coreObject = LevelScene.PrefabChild(bullet, "BulletCore", typeof(Renderer));
 			GameObject flower = W.Obj("ShootingFlower", 55);
-			ShootingStandingEnemy shooter = W.Add<ShootingStandingEnemy>(flower);
-			shooter.flowerAnimation = W.Add<Animation>(flower);
+			ShootingStandingEnemy shooter = LevelScene.Add<ShootingStandingEnemy>(flower);
+			shooter.flowerAnimation = LevelScene.Add<Animation>(flower);
 			shooter.bullet = bullet;
 			shooter.shootingPoint = W.Obj("ShootingPoint", 54, 1.5f, flower).transform;
 			shooter.isPlayerNearTrigger = near;
@@ -75,7 +75,7 @@ public class EnemyTests
 	{
 		W.Level();
 		Animation animation = Flower(false, 6).animation;
-		LevelScene.Box(W.Build(() => W.Add<DeathStatic>(W.Obj("FlowerDeath", 63)).gameObject), Vector3.one, true);
+		LevelScene.Box(W.Build(() => LevelScene.Add<DeathStatic>(W.Obj("FlowerDeath", 63)).gameObject), Vector3.one, true);
 		W.MoveTo(47);
 		Host.Frame();
 		GameObject shot = GameObject.Find("Bullet(Clone)");
@@ -143,26 +143,26 @@ public class EnemyTests
 		Host.Build(() =>
 		{
 			master = W.Obj("FlyingEnemy", 30, 5);
-			W.Add<FollowCharacter>(master);
+			LevelScene.Add<FollowCharacter>(master);
 			body = W.Obj("FlyingEnemyBody", 30, 5, master);
-			VisibleByCamera visible = W.Add<VisibleByCamera>(body);
-			FlappingWings right = W.Add<FlappingWings>(visible.rightWing = W.Obj("RightWing", 30, 5, body));
-			FlappingWings left = W.Add<FlappingWings>(visible.leftWing = W.Obj("LeftWing", 30, 5, body));
+			VisibleByCamera visible = LevelScene.Add<VisibleByCamera>(body);
+			FlappingWings right = LevelScene.Add<FlappingWings>(visible.rightWing = W.Obj("RightWing", 30, 5, body));
+			FlappingWings left = LevelScene.Add<FlappingWings>(visible.leftWing = W.Obj("LeftWing", 30, 5, body));
 			left.opposite = true;
 			right.speed = left.speed = 100;
 			right.maxAngle = left.maxAngle = 40;
-			OpenCloseJaw jaw = W.Add<OpenCloseJaw>(visible.jaw = W.Obj("Jaw", 30, 5, body));
+			OpenCloseJaw jaw = LevelScene.Add<OpenCloseJaw>(visible.jaw = W.Obj("Jaw", 30, 5, body));
 			jaw.speed = 50;
 			jaw.maxAngle = 30;
 			visible.masterTransformObject = master;
 
 			arms = W.Obj("ArmsEnemy", 40, 3);
 			for (int i = 1; i <= 8; i++) W.Obj("arms_" + i, 40, 3, arms);
-			EnemyArmsMoveRotate armsMove = W.Add<EnemyArmsMoveRotate>(arms);
+			EnemyArmsMoveRotate armsMove = LevelScene.Add<EnemyArmsMoveRotate>(arms);
 			armsMove.speed = 100;
 			armsMove.maxAngle = 30;
 			armsBody = W.Obj("ArmsEnemyBody", 40, 3, arms);
-			W.Add<VisibleByCamera_Enemy_2>(armsBody).armsGlobal = arms;
+			LevelScene.Add<VisibleByCamera_Enemy_2>(armsBody).armsGlobal = arms;
 		});
 		Host.Run(0.2f);
 		Assert.Equal(0, GameObject.Find("RightWing").transform.localEulerAngles.x);

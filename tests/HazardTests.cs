@@ -22,8 +22,8 @@ public class HazardTests
 	{
 		GameObject go = W.Obj(name, x, 0.5f, null, "breakableObjects");
 		LevelScene.Box(go, new Vector3(4, 1, 4), false);
-		W.Add<Renderer>(go);
-		return W.Add<T>(go);
+		LevelScene.Add<Renderer>(go);
+		return LevelScene.Add<T>(go);
 	}
 
 	[Fact]
@@ -76,29 +76,29 @@ public class HazardTests
 		Host.Build(() =>
 		{
 			spikes = W.Obj("Spikes", 5, 4, W.Trigger("Trap", 5));
-			W.Add<Trap>(spikes.transform.parent.gameObject);
+			LevelScene.Add<Trap>(spikes.transform.parent.gameObject);
 
 			GameObject icePile = W.Trigger("IcePile", 10);
 			ice = W.Obj("Ice", 10, 20, icePile);
 			LevelScene.Box(ice, Vector3.one, true);
-			W.Add<Rigidbody>(ice).isKinematic = true;
-			W.Add<CheckGrounding>(ice);
+			LevelScene.Add<Rigidbody>(ice).isKinematic = true;
+			LevelScene.Add<CheckGrounding>(ice);
 			LevelScene.Box(W.Obj("IceStop", 10, 5, null, "groundStop"), new Vector3(4, 1, 4), true);
-			FallingIcePile falling = W.Add<FallingIcePile>(icePile);
+			FallingIcePile falling = LevelScene.Add<FallingIcePile>(icePile);
 			falling.animatedPart = ice;
 			falling.icePileAnimation = W.Obj("IcePileMesh", 10, 20, icePile);
-			W.Add<Animation>(falling.icePileAnimation);
+			LevelScene.Add<Animation>(falling.icePileAnimation);
 
 			brokenGround = W.Trigger("BrokenGround", 15);
-			W.Add<Animation>(brokenGround).clip = "Take 001";
+			LevelScene.Add<Animation>(brokenGround).clip = "Take 001";
 			brokenGround.animation.enabled = false;
 			ground = W.Obj("BrokenGroundCollision", 15, -1, brokenGround);
 			LevelScene.Box(ground, new Vector3(4, 2, 4), false);
-			BrokenGround broken = W.Add<BrokenGround>(brokenGround);
+			BrokenGround broken = LevelScene.Add<BrokenGround>(brokenGround);
 			broken.collsionObject = ground;
 			broken.brokenTimeOffset = 0.3f;
 
-			W.Add<HitWoodenHammer>(W.Trigger("WoodenHammer", 20));
+			LevelScene.Add<HitWoodenHammer>(W.Trigger("WoodenHammer", 20));
 		});
 		GameManager gameManager = W.Get<GameManager>("_GameManager");
 		W.Play();
@@ -140,12 +140,12 @@ public class HazardTests
 		Host.Build(() =>
 		{
 			fire = W.Trigger("FireFall", 5, 4);
-			W.Add<AudioSource>(fire);
+			LevelScene.Add<AudioSource>(fire);
 			death = W.Obj("FireDeathTrigger", 5, 1, fire);
 			LevelScene.Box(death, Vector3.one, true).enabled = false;
-			FireFallOnOff fireFall = W.Add<FireFallOnOff>(fire);
+			FireFallOnOff fireFall = LevelScene.Add<FireFallOnOff>(fire);
 			fireFall.deathTrigger = death;
-			fireFall.fireFallParticle = particle = W.Add<ParticleSystem>(W.Obj("FireParticle", 5, 5, fire));
+			fireFall.fireFallParticle = particle = LevelScene.Add<ParticleSystem>(W.Obj("FireParticle", 5, 5, fire));
 			fireFall.offsetTime = 0.2f;
 			fireFall.duration = 0.6f;
 			fireFall.waitTime = 0.5f;
@@ -175,7 +175,7 @@ public class HazardTests
 	static GameObject Near(string name, float x)
 	{
 		GameObject go = W.Obj(name, x);
-		W.Add<DistanceCheck>(go);
+		LevelScene.Add<DistanceCheck>(go);
 		return go;
 	}
 
@@ -188,20 +188,20 @@ public class HazardTests
 		{
 			foreach (float x in new float[] { 30, 75 })
 			{
-				EnemyHorizontalMove mover = W.Add<EnemyHorizontalMove>(Near("MoverH_" + x, x));
+				EnemyHorizontalMove mover = LevelScene.Add<EnemyHorizontalMove>(Near("MoverH_" + x, x));
 				mover.speed = 0.3f;
 				mover.moveOffset = 2;
 			}
-			EnemyVerticalMove vertical = W.Add<EnemyVerticalMove>(Near("MoverV", 30));
+			EnemyVerticalMove vertical = LevelScene.Add<EnemyVerticalMove>(Near("MoverV", 30));
 			vertical.speed = 2;
 			vertical.distance = 2;
-			W.Add<SinRotate>(Near("Swing", 30));
+			LevelScene.Add<SinRotate>(Near("Swing", 30));
 			GameObject sound = Near("Sound3D", 30);
-			W.Add<AudioSource>(sound);
-			W.Add<Play3DSound>(sound);
+			LevelScene.Add<AudioSource>(sound);
+			LevelScene.Add<Play3DSound>(sound);
 			pile = W.Obj("MetalPile", 30, 1, Near("PileThrower", 30)).transform;
-			W.Add<AudioSource>(pile.gameObject);
-			MetalPileThrower thrower = W.Add<MetalPileThrower>(pile.gameObject);
+			LevelScene.Add<AudioSource>(pile.gameObject);
+			MetalPileThrower thrower = LevelScene.Add<MetalPileThrower>(pile.gameObject);
 			thrower.offset = 0.5f;
 			thrower.rate = 1;
 			thrower.speed = 10;
@@ -241,15 +241,15 @@ public class HazardTests
 		Host.Build(() =>
 		{
 			ball = W.Obj("SnowBall", 10, 15);
-			Rigidbody body = W.Add<Rigidbody>(ball);
+			Rigidbody body = LevelScene.Add<Rigidbody>(ball);
 			body.isKinematic = true;
 			body.useGravity = false;
-			W.Add<AudioSource>(ball);
-			W.Add<snowBallPositionReset>(ball);
-			SnowBallTrigger drop = W.Add<SnowBallTrigger>(W.Trigger("SnowBallDrop", 5));
+			LevelScene.Add<AudioSource>(ball);
+			LevelScene.Add<snowBallPositionReset>(ball);
+			SnowBallTrigger drop = LevelScene.Add<SnowBallTrigger>(W.Trigger("SnowBallDrop", 5));
 			drop.snowBall = ball;
 			drop.gravityOn = true;
-			W.Add<SnowBallTrigger>(W.Trigger("SnowBallHold", 20)).snowBall = ball;
+			LevelScene.Add<SnowBallTrigger>(W.Trigger("SnowBallHold", 20)).snowBall = ball;
 		});
 		W.MoveTo(5);
 		Assert.True(ball.rigidbody.useGravity);
@@ -278,9 +278,9 @@ public class HazardTests
 		Host.Build(() =>
 		{
 			item = W.Obj("HoverItem", 20.5f, 3);
-			W.Add<HoverTurnAnimation>(item);
+			LevelScene.Add<HoverTurnAnimation>(item);
 			mesh = W.Obj("HoverItemMesh", 20.5f, 3, item);
-			W.Add<DoTurn>(mesh);
+			LevelScene.Add<DoTurn>(mesh);
 		});
 		Host.Run(0.2f);
 		Vector3 still = item.transform.position, angles = item.transform.eulerAngles;
@@ -301,7 +301,7 @@ public class HazardTests
 	public void ButterflyDriftsAndChangesDirectionEveryThreeSeconds()
 	{
 		W.Level();
-		Transform butterfly = W.Build(() => W.Add<RandomMotionButterfly>(W.Obj("Butterfly", 10, 5)).transform);
+		Transform butterfly = W.Build(() => LevelScene.Add<RandomMotionButterfly>(W.Obj("Butterfly", 10, 5)).transform);
 		Vector3[] at = new Vector3[4];
 		for (int i = 0; i < 4; i++) { at[i] = butterfly.position; Host.Run(3); }
 		Vector3 first = at[1] - at[0], second = at[2] - at[1], third = at[3] - at[2];
@@ -316,18 +316,18 @@ public class HazardTests
 		GameObject ice = null, item = null, pieces = null;
 		Host.Build(() =>
 		{
-			Renderer master = W.Add<Renderer>(W.Obj("icePile_1_MASTER_GO", 0));
+			Renderer master = LevelScene.Add<Renderer>(W.Obj("icePile_1_MASTER_GO", 0));
 			master.lightmapIndex = 2;
 			master.lightmapTilingOffset = new Vector4(0.5f, 0.5f, 0.25f, 0);
 			W.Obj("ItemLightprobePoint", 0);
 			W.Obj("BrokenGround_LP_1", 0);
-			W.Add<Renderer>(ice = W.Obj("icePile_2", 0));
-			W.Add<LightmaptilingOffset>(ice);
-			W.Add<Renderer>(item = W.Obj("Item", 0));
-			W.Add<AssighLightprobePoint>(item);
+			LevelScene.Add<Renderer>(ice = W.Obj("icePile_2", 0));
+			LevelScene.Add<LightmaptilingOffset>(ice);
+			LevelScene.Add<Renderer>(item = W.Obj("Item", 0));
+			LevelScene.Add<AssighLightprobePoint>(item);
 			pieces = W.Obj("BrokenGroundPieces", 0);
-			for (int i = 0; i < 2; i++) W.Add<Renderer>(W.Obj("Piece_" + i, 0, 0, pieces));
-			W.Add<BrokenGroundLightprobePoint>(pieces);
+			for (int i = 0; i < 2; i++) LevelScene.Add<Renderer>(W.Obj("Piece_" + i, 0, 0, pieces));
+			LevelScene.Add<BrokenGroundLightprobePoint>(pieces);
 		});
 		Assert.Equal(2, ice.renderer.lightmapIndex);
 		Assert.Equal(new Vector4(0.5f, 0.5f, 0.25f, 0), ice.renderer.lightmapTilingOffset);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static W;
 
 // Jobs 4, 5, 6, 10 and 15: a level from the example's "Level_N" builder, frames driven, buttons tapped as EZGUI would.
 public class LevelPlayTests
@@ -8,6 +9,7 @@ public class LevelPlayTests
 	RunnerController runner;
 	GameManager game;
 	AudioManager sound;
+	Observed heard;
 
 	void Load(string level, System.Action before = null)
 	{
@@ -15,9 +17,8 @@ public class LevelPlayTests
 		LevelScene.Register();
 		Host.RegisterScene("MainMenu", () => { });
 		if (before != null) before();
-		Heard.names.Clear();
 		Application.LoadLevel(level);
-		Heard.Listen();
+		heard = Observed.Of("LevelHasStarted", "BlueStoneCollected", "MedallionCollected", "ResetCharacter", "GameOver", "RestartLevel", "LoadNextLevel", "LoadMainMenu");
 		runner = (RunnerController)GameObject.FindWithTag("Player").GetComponent(typeof(RunnerController));
 		game = (GameManager)GameObject.FindWithTag("gameManager").GetComponent(typeof(GameManager));
 		sound = (AudioManager)GameObject.Find("_AudioManager").GetComponent(typeof(AudioManager));
@@ -32,7 +33,6 @@ public class LevelPlayTests
 
 	float X { get { return runner.transform.position.x; } }
 	float Y { get { return runner.transform.position.y; } }
-	static T Get<T>(string name) where T : Component { return (T)GameObject.Find(name).GetComponent(typeof(T)); }
 	void RunUntil(System.Func<bool> done) { for (int i = 0; i < 1000 && !done(); i++) Host.Frame(); Assert.True(done()); }
 
 	[Fact]
@@ -46,7 +46,7 @@ public class LevelPlayTests
 		Assert.Equal(standX, X, 2);
 
 		LevelScene.Tap("PlayButtonGlobal");
-		Assert.Contains("LevelHasStarted", Heard.names);
+		Assert.Contains("LevelHasStarted", heard.names);
 		Host.Run(0.5f);
 		Assert.True(runner.activateButtons);
 		Assert.Equal(standX + 14 * 0.5f, X, 0);
@@ -96,7 +96,7 @@ public class LevelPlayTests
 		BlueStoneParticlePool pool = Get<BlueStoneParticlePool>("BlueStoneParticlePool");
 		RunUntil(() => X > 19);                                // three stones two units apart
 		Assert.Equal(3, game.collectedSoulShard);
-		Assert.Equal(3, Heard.names.FindAll(n => n == "BlueStoneCollected").Count);
+		Assert.Equal(3, heard.names.FindAll(n => n == "BlueStoneCollected").Count);
 		AudioSource stoneSound = sound.soundFXSource[9];
 		Assert.Equal(stoneSound.clip, stoneSound.lastOneShot);
 		Assert.Equal(1.2f, stoneSound.pitch, 3);                // 1, then +0.1 for each quick pickup
@@ -113,7 +113,7 @@ public class LevelPlayTests
 
 		RunUntil(() => X > LevelScene.medallionX + 1);
 		Assert.Equal(1, game.collectedMedallion);
-		Assert.Contains("MedallionCollected", Heard.names);
+		Assert.Contains("MedallionCollected", heard.names);
 		Assert.Equal(sound.soundFXSource[10].clip, sound.soundFXSource[10].lastOneShot);
 		Assert.False(GameObject.Find("MedallionMesh").GetComponent<Renderer>().enabled);
 		Assert.Equal(LevelScene.medallionX, GameObject.Find("MedallionFX(Clone)").transform.position.x);
@@ -123,7 +123,7 @@ public class LevelPlayTests
 		Assert.Equal(1, game.totalCollectedMedallion);
 		Assert.Equal(0, game.collectedSoulShard + game.collectedMedallion);
 
-		RunUntil(() => Heard.names.Contains("ResetCharacter"));  // died in the trap, back at the checkpoint
+		RunUntil(() => heard.names.Contains("ResetCharacter"));  // died in the trap, back at the checkpoint
 		Host.Frame();
 		Assert.True(GameObject.Find("BlueStoneMesh").GetComponent<Renderer>().enabled);
 		Assert.True(GameObject.Find("MedallionMesh").GetComponent<Renderer>().enabled);
@@ -175,10 +175,10 @@ public class LevelPlayTests
 		Assert.True(X > LevelScene.checkPointX + 3);
 
 		RunUntil(() => runner.isDeath);                        // the third death ends the game
-		Assert.Contains("GameOver", Heard.names);
-		int resets = Heard.names.FindAll(n => n == "ResetCharacter").Count;
+		Assert.Contains("GameOver", heard.names);
+		int resets = heard.names.FindAll(n => n == "ResetCharacter").Count;
 		Host.Run(3f);
-		Assert.Equal(resets, Heard.names.FindAll(n => n == "ResetCharacter").Count);
+		Assert.Equal(resets, heard.names.FindAll(n => n == "ResetCharacter").Count);
 		Assert.True(runner.isDeath);
 		Assert.Equal("Bring In Forward", Get<UIPanel>("GameOverTextPanel").lastTransition);
 		Assert.Equal("Bring In Forward", Get<UIPanel>("HomeRestartPanel").lastTransition);
@@ -229,7 +229,7 @@ public class LevelPlayTests
 
 		LevelScene.Tap("RetryLevelButton");
 		LevelScene.Tap("RestartButton");
-		Assert.Single(Heard.names.FindAll(n => n == "RestartLevel"));
+		Assert.Single(heard.names.FindAll(n => n == "RestartLevel"));
 		Host.Run(0.9f);
 		Assert.True(game);
 		Host.Run(0.2f);
@@ -243,7 +243,7 @@ public class LevelPlayTests
 			Load(move[0]);
 			Start();
 			LevelScene.Tap(move[1]);
-			Assert.Contains(move[2] == "MainMenu" ? "LoadMainMenu" : "LoadNextLevel", Heard.names);
+			Assert.Contains(move[2] == "MainMenu" ? "LoadMainMenu" : "LoadNextLevel", heard.names);
 			Host.Run(1.1f);
 			Assert.Equal(move[2], Application.loadedLevelName);
 		}
@@ -383,23 +383,3 @@ public class LevelPlayTests
 }
 
 // A listener for the notifications the game posts (the host's ear, not a game class).
-public class Heard : MonoBehaviour
-{
-	public static readonly List<string> names = new List<string>();
-	static readonly string[] messages = { "LevelHasStarted", "BlueStoneCollected", "MedallionCollected", "ResetCharacter", "GameOver", "RestartLevel", "LoadNextLevel", "LoadMainMenu" };
-
-	public static void Listen()
-	{
-		Heard heard = (Heard)new GameObject("Heard").AddComponent(typeof(Heard));
-		foreach (string m in messages) NotificationCenter.DefaultCenter().AddObserver(heard, m);
-	}
-
-	void LevelHasStarted() { names.Add("LevelHasStarted"); }
-	void BlueStoneCollected() { names.Add("BlueStoneCollected"); }
-	void MedallionCollected() { names.Add("MedallionCollected"); }
-	void ResetCharacter() { names.Add("ResetCharacter"); }
-	void GameOver() { names.Add("GameOver"); }
-	void RestartLevel() { names.Add("RestartLevel"); }
-	void LoadNextLevel() { names.Add("LoadNextLevel"); }
-	void LoadMainMenu() { names.Add("LoadMainMenu"); }
-}

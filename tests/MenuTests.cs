@@ -1,24 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
-
-// Records the NotificationCenter messages the menu scripts post.
-public class MenuProbe : MonoBehaviour
-{
-	public List<string> got = new List<string>();
-	void LoadNextLevel() { got.Add("LoadNextLevel"); }
-	void QuitGame() { got.Add("QuitGame"); }
-	void CloseApp() { got.Add("CloseApp"); }
-	void Language_EN() { got.Add("Language_EN"); }
-	void Language_TR() { got.Add("Language_TR"); }
-
-	public static MenuProbe Listen(params string[] names)
-	{
-		MenuProbe p = new GameObject("Probe").AddComponent<MenuProbe>();
-		foreach (string n in names) NotificationCenter.DefaultCenter().AddObserver(p, n);
-		return p;
-	}
-}
+using static W;
 
 public class MenuTests
 {
@@ -29,7 +12,6 @@ public class MenuTests
 		Host.Frame();
 		return Get<MenuManager>("_MenuManager");
 	}
-	internal static T Get<T>(string name) where T : Component { return (T)GameObject.Find(name).GetComponent(typeof(T)); }
 	static string Shown(string panel) { return Get<UIPanel>(panel).lastTransition; }
 	static string Text(string name) { return Get<SpriteText>(name).Text; }
 
@@ -132,18 +114,18 @@ public class MenuTests
 		Assert.Equal("Bring In Forward", Shown("ResetGameBlackPanel"));
 		mm.CloseResetGamePanel();
 		Assert.Equal("Bring In Back", Shown("ResetGamePanel"));
-		MenuProbe probe = MenuProbe.Listen("LoadNextLevel", "QuitGame", "CloseApp");
+		Observed probe = Observed.Of("LoadNextLevel", "QuitGame", "CloseApp");
 		mm.ResetGame();
 		Assert.False(PlayerPrefs.HasKey("MuteMusic"));
-		Assert.Equal(new[] { "LoadNextLevel" }, probe.got);
+		Assert.Equal(new[] { "LoadNextLevel" }, probe.names);
 		Host.Run(1.1f);
 		Assert.False(mm);   // MainMenu loaded again
 		mm = Get<MenuManager>("_MenuManager");
 		Assert.False(Get<AudioSource>("MenuMusic(Clone)").mute);
 
-		probe = MenuProbe.Listen("QuitGame", "CloseApp");
+		probe = Observed.Of("QuitGame", "CloseApp");
 		mm.QuitGame();   // no ad to show: AdManager closes the app at once
-		Assert.Equal(new[] { "CloseApp", "QuitGame" }, probe.got);   // AdManager posts CloseApp within QuitGame
+		Assert.Equal(new[] { "CloseApp", "QuitGame" }, probe.names);   // AdManager posts CloseApp within QuitGame
 		Host.Run(0.2f);
 		Assert.False(Host.quitRequested);
 		Host.Run(0.1f);
@@ -164,11 +146,11 @@ public class MenuTests
 		Assert.Equal("EVET", Text("ResetYesText"));
 		Assert.Contains("Tüm Hakları Saklıdır", Text("CreditsText_0"));
 		Assert.Contains("Ses ve Müzik", Text("CreditsText_2"));
-		MenuProbe probe = MenuProbe.Listen("Language_EN", "Language_TR");
+		Observed probe = Observed.Of("Language_EN", "Language_TR");
 
 		toggle.ToggleState(); mm.ChangeLanguage();   // tap
 		Assert.Equal("EN", PlayerPrefs.GetString("Language"));
-		Assert.Equal(new[] { "Language_EN" }, probe.got);
+		Assert.Equal(new[] { "Language_EN" }, probe.names);
 		Assert.Contains("Quit The Game?", Text("ExitGameMainText"));
 		Assert.Equal("NO", Text("ResetNoText"));
 		Assert.Contains("Special Thanks to", Text("CreditsText_4"));
@@ -178,7 +160,7 @@ public class MenuTests
 		toggle.ToggleState(); mm.ChangeLanguage();   // off the main screen it springs back
 		Assert.Equal("TR", toggle.StateName);
 		Assert.Equal("EN", PlayerPrefs.GetString("Language"));
-		Assert.Single(probe.got);
+		Assert.Single(probe.names);
 		mm.Back();
 		toggle.ToggleState(); mm.ChangeLanguage();
 		Assert.Equal("TR", PlayerPrefs.GetString("Language"));
@@ -226,14 +208,14 @@ public class MenuTests
 		Assert.False(Parts("Level_20").ContainsKey("Border_ExtraLevel_Locked(Clone)"));
 		Assert.True(Parts("Level_20").ContainsKey("Border_ExtraLevel(Clone)"));
 
-		MenuProbe probe = MenuProbe.Listen("LoadNextLevel");
+		Observed probe = Observed.Of("LoadNextLevel");
 		((LevelManager)Get<UIButton>("Level_3").scriptWithMethodToInvoke).StartLoadingLevel();   // locked
 		Host.Run(1.5f);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Assert.Empty(probe.got);
+		Assert.Empty(probe.names);
 		Get<AudioManagerMenu>("_AudioManager_Menu").muteMusic = true;
 		((LevelManager)Get<UIButton>("Level_2").scriptWithMethodToInvoke).StartLoadingLevel();
-		Assert.Equal(new[] { "LoadNextLevel" }, probe.got);
+		Assert.Equal(new[] { "LoadNextLevel" }, probe.names);
 		Assert.Equal(1, PlayerPrefs.GetInt("MuteMusic"));
 		Assert.Equal(0, PlayerPrefs.GetInt("MuteSoundFX", -1));
 		Host.Run(0.9f);

@@ -100,9 +100,9 @@ public class StartUpAdsTests
 		Host.Run(4);
 		Assert.Equal(new[] { "QuitGame@0.02", "QuitGame@0.52", "QuitGame@1.02", "QuitGame@1.52" }, cbFailed);
 		Assert.Equal(new[] { "2.02", "2.52", "3.02" }, adMobFailed);
-		MenuProbe probe = MenuProbe.Listen("CloseApp");
+		Observed probe = Observed.Of("CloseApp");
 		NotificationCenter.DefaultCenter().PostNotification(probe, "QuitGame");
-		Assert.Equal(new[] { "CloseApp" }, probe.got);
+		Assert.Equal(new[] { "CloseApp" }, probe.names);
 
 		Host.Reset();
 		Count();

@@ -9,19 +9,19 @@ public class TutorialTests
 		return W.Build(() =>
 		{
 			GameObject panel = W.Obj("TutorialPanel_1", 0);
-			W.Add<UIPanel>(panel);
+			LevelScene.Add<UIPanel>(panel);
 			GameObject text = W.Obj("TutorialText", 0);
-			W.Add<SpriteText>(text);
-			TutorialText tutorialText = W.Add<TutorialText>(text);
+			LevelScene.Add<SpriteText>(text);
+			TutorialText tutorialText = LevelScene.Add<TutorialText>(text);
 			tutorialText.textEN = "Jump";
 			tutorialText.textTR = "Zıpla";
 			GameObject secondary = W.Obj("TutorialTextSecondary", 0, 0, panel);
-			W.Add<SpriteText>(secondary);
-			TutorialTextSecondary secondaryText = W.Add<TutorialTextSecondary>(secondary);
+			LevelScene.Add<SpriteText>(secondary);
+			TutorialTextSecondary secondaryText = LevelScene.Add<TutorialTextSecondary>(secondary);
 			secondaryText.textEN = "Tap the jump button";
 			secondaryText.textTR = "Zıplama tuşuna dokun";
 			GameObject trigger = W.Trigger("TutorialPopUp_1", x, 1);
-			TutorialPopUp popUp = W.Add<TutorialPopUp>(trigger);
+			TutorialPopUp popUp = LevelScene.Add<TutorialPopUp>(trigger);
 			popUp.tutorialPanelName = "TutorialPanel_1";
 			popUp.questionMarkMesh = W.Obj("QuestionMark", x, 4, trigger);
 			popUp.paticleFX = Host.MakePrefab("QuestionMarkFX");

@@ -30,7 +30,6 @@ static class W
 	{
 		return LevelScene.Make(name, tag, new Vector3(x, y, 0), parent == null ? null : parent.transform);
 	}
-	public static T Add<T>(GameObject go) where T : Component { return (T)go.AddComponent(typeof(T)); }
 	public static GameObject Trigger(string name, float x, float width = 2, string tag = "Untagged")
 	{
 		GameObject go = Obj(name, x, 1, null, tag);
@@ -58,4 +57,16 @@ public class Observed : MonoBehaviour
 	void SuperLeanDown() { names.Add("SuperLeanDown"); }
 	void BreakObject() { names.Add("BreakObject"); }
 	void ActivateTrigger() { names.Add("ActivateTrigger"); }
+	void LevelHasStarted() { names.Add("LevelHasStarted"); }
+	void BlueStoneCollected() { names.Add("BlueStoneCollected"); }
+	void MedallionCollected() { names.Add("MedallionCollected"); }
+	void ResetCharacter() { names.Add("ResetCharacter"); }
+	void GameOver() { names.Add("GameOver"); }
+	void RestartLevel() { names.Add("RestartLevel"); }
+	void LoadNextLevel() { names.Add("LoadNextLevel"); }
+	void LoadMainMenu() { names.Add("LoadMainMenu"); }
+	void QuitGame() { names.Add("QuitGame"); }
+	void CloseApp() { names.Add("CloseApp"); }
+	void Language_EN() { names.Add("Language_EN"); }
+	void Language_TR() { names.Add("Language_TR"); }
 }

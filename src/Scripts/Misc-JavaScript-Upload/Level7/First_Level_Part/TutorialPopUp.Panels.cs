@@ -20,12 +20,6 @@ public partial class TutorialPopUp
 
     public virtual IEnumerator ResumeGame()
     {
-        float timeNow = Time.realtimeSinceStartup;
-        float waitOffset = 0.5f;
-
-        while(Time.realtimeSinceStartup < timeNow + waitOffset)
-            yield return null;
-
-        Time.timeScale = 1;
+        return ((ButtonPanelManager)GameObject.FindWithTag("buttonPanelManager").GetComponent(typeof(ButtonPanelManager))).ResumeGame();
     }
 }
