@@ -24,7 +24,7 @@ public static class FinishScene
 		LevelScene.PrefabChild(panel, "NextMissionSpawnPoint").transform.position = new Vector3(0, -60, 0);
 		GameObject managerObject = LevelScene.PrefabChild(panel, "Mission_" + n + "_Manager", typeof(MissionParticleFX));
 		MissionParticleFX fx = (MissionParticleFX)managerObject.GetComponent(typeof(MissionParticleFX));
-		fx.particleFX = LevelScene.Prefab("Mission_" + n + "_Particle", typeof(ParticleSystem));
+		fx.particleFX = LevelScene.OneShot("Mission_" + n + "_Particle");
 		fx.successIcon = LevelScene.Prefab("Mission_" + n + "_SuccessIcon", typeof(Renderer));
 		fx.failIcon = LevelScene.Prefab("Mission_" + n + "_FailIcon", typeof(Renderer));
 		Type type = typeof(MissionParticleFX).Assembly.GetType("Mission_" + n + "_Manager");

@@ -86,6 +86,14 @@ public static class LevelScene
 		return child;
 	}
 
+	// A one-shot effect: a particle system that plays once when made, then ParticleDestroyer removes it.
+	public static GameObject OneShot(string name)
+	{
+		GameObject go = Prefab(name, typeof(ParticleSystem), typeof(ParticleDestroyer));
+		((ParticleSystem)go.GetComponent(typeof(ParticleSystem))).loop = false;
+		return go;
+	}
+
 	public static BoxCollider Box(GameObject go, Vector3 size, bool trigger)
 	{
 		BoxCollider box = Add<BoxCollider>(go);
@@ -121,6 +129,7 @@ public static class LevelScene
 		{
 			audioManager.soundFX[i] = Prefab(soundNames[i], typeof(AudioSource));
 			audioManager.soundFX[i].audio.clip = Clip(soundNames[i]);
+			audioManager.soundFXSource[i] = audioManager.soundFX[i].audio;   // with sound on, Awake puts the copies' in
 		}
 
 		GameObject mainTheme = Prefab("MainThemeAudioSource", typeof(AudioSource), typeof(MainThemeAudioSource));
@@ -137,6 +146,8 @@ public static class LevelScene
 
 		BlueStoneParticlePool pool = Add<BlueStoneParticlePool>(Make("BlueStoneParticlePool", "Untagged", Vector3.zero));
 		pool.blueStoneParticleFX = Prefab("BlueStoneParticle", typeof(ParticleSystem));
+		((ParticleSystem)pool.blueStoneParticleFX.GetComponent(typeof(ParticleSystem))).playOnAwake = false;   // played when a stone is taken
+		Add<AdManager>(Make("_AdManager", "Untagged", Vector3.zero));
 	}
 
 	// The player prefab GameManager instantiates at the spawn point.
@@ -153,7 +164,7 @@ public static class LevelScene
 		fx.trailParticleObj = Prefab("TrailParticle", typeof(ParticleSystem));
 		CharacterDeath death = Add<CharacterDeath>(runner);
 		death.ghostEffect = Prefab("GhostEffect");
-		death.particleEffect = Prefab("DeathParticle", typeof(ParticleSystem));
+		death.particleEffect = OneShot("DeathParticle");
 		GameObject mesh = PrefabChild(runner, "CharacterMesh", typeof(Animation), typeof(CharacterSoundFX));
 		mesh.tag = "characterMesh";
 		return runner;
@@ -166,6 +177,7 @@ public static class LevelScene
 		Camera guiCam = Add<Camera>(Make("GUICamera", "guiCam", new Vector3(0, 0, -1000)));
 		guiCam.orthographic = true;
 		guiCam.orthographicSize = 360;
+		Add<GuiCamOrthoScaleFactor>(guiCam.gameObject);
 		Add<UIManager>(Make("_UIManager_InGame", "Untagged", Vector3.zero));
 
 		// made (so woken and observing) before ButtonPanelManager: at EndOfLevel its coroutine marks the stars
@@ -189,17 +201,20 @@ public static class LevelScene
 		buttons.starObjectPanel = starPanel;
 		buttons.starEmpty = Prefab("StarEmpty");
 		buttons.whiteGlow = Prefab("WhiteGlow");
-		buttons.starObjectFX = Prefab("StarObjectFX", typeof(ParticleSystem));
+		buttons.starObjectFX = OneShot("StarObjectFX");
 		buttons.newRecordPanel = Prefab("NewRecordPanel", typeof(UIPanel));
-		buttons.playButtonSunShine = Prefab("PlayButtonSunShine");
+		PrefabChild(buttons.newRecordPanel, "NewRecordText", typeof(SpriteText), typeof(NewScoreTextChange));
+		buttons.playButtonSunShine = Prefab("PlayButtonSunShine", typeof(SunShineTurn));
 		buttons.levelNameText = Prefab("LevelNameText", typeof(UIPanel));
+		PrefabChild(buttons.levelNameText, "LevelName", typeof(SpriteText), typeof(LevelNameText));
 
 		Transform scorePanel = Panel("MainScorePanel", null).transform;
 		for (int k = 1; k <= 3; k++) Make("Star_" + k + "_Point", "Untagged", new Vector3(-150 + 100 * k, 100, -5), scorePanel);
-		Make("ScoreTextPoint", "Untagged", Vector3.zero, scorePanel);
+		Add<ParentToGUIPoint>(Make("ScoreTextPoint", "Untagged", Vector3.zero)).transformName = "MainScorePanel";
 		Make("NewRecordPanelPoint", "Untagged", new Vector3(0, -150, -5), scorePanel);
 
 		Transform lifeIcons = Make("PAUSE_LIFE_ICONS", "Untagged", Vector3.zero).transform;
+		Add<GlobalParentToPanel>(lifeIcons.gameObject).targetPanelName = "GlobalPanel_LifeIcon";
 		Button("PauseButton", lifeIcons, true).states = new string[] { "pause", "play" };
 		GameObject counter = Make("SpiritCounter", "Untagged", Vector3.zero, lifeIcons);
 		Add<SpriteText>(counter);
@@ -207,15 +222,24 @@ public static class LevelScene
 		for (int k = 1; k <= 3; k++)
 			Add<LifeIconPanelDisappear>(Panel("LifeIcon_" + k, lifeIcons)).disappearThreshold = k;
 		Make("MissionPanelAligner", "Untagged", Vector3.zero);
-		Button("StopButton", Make("StopButtonPivot", "Untagged", Vector3.zero).transform, false);
+		Transform stop = Make("StopButtonPivot", "Untagged", Vector3.zero).transform;
+		Button("StopButton", stop, false);
 		Transform direction = Make("DirectionButtonsPivot", "Untagged", Vector3.zero).transform;
+		foreach (Transform pivot in new Transform[] { stop, direction })
+			Add<GlobalParentToPanel>(pivot.gameObject).targetPanelName = "GlobalPanel_Buttons";
 		Button("JumpButton", direction, false);
 		Button("LeanButton", direction, false);
 		Button("PlayButtonGlobal", null, false);
 
 		foreach (string name in new string[] { "GameOverTextPanel", "SemiTransparentBlockPanel", "FadeOutPanel", "GlobalPanel_Buttons", "GlobalPanel_LifeIcon" })
 			Panel(name, null);
+		Add<ButtonAlignment>(GameObject.Find("GlobalPanel_LifeIcon"));
+		GameOverTextChange gameOver = Add<GameOverTextChange>(GameObject.Find("GameOverTextPanel"));
+		gameOver.textPrimary = Add<SpriteText>(Make("GameOverText", "Untagged", Vector3.zero, gameOver.transform));
+		gameOver.textSecondary = Add<SpriteText>(Make("RetryQuestionText", "Untagged", Vector3.zero, gameOver.transform));
+		Add<FitToScreenBorder>(gameOver.gameObject).alignPoint = AlignPoint.up;
 		Transform homeRestart = Panel("HomeRestartPanel", null).transform;
+		Add<FitToScreenBorder>(homeRestart.gameObject).alignPoint = AlignPoint.down;
 		Button("HomeButton", homeRestart, false);
 		Button("RestartButton", homeRestart, false);
 		Button("NextLevelButton", Panel("NextLevelPanel", null).transform, false);
@@ -266,7 +290,7 @@ public static class LevelScene
 		GameObject medallion = Make("Medallion", "soulStoneMedallion", new Vector3(medallionX, 1, 0));
 		Box(medallion, Vector3.one, true);
 		DestroyMedallion collect = Add<DestroyMedallion>(medallion);
-		collect.particleFX = Prefab("MedallionFX", typeof(ParticleSystem));
+		collect.particleFX = OneShot("MedallionFX");
 		collect.medallion = Make("MedallionMesh", "Untagged", medallion.transform.position, medallion.transform);
 		Add<Renderer>(collect.medallion);
 
@@ -281,5 +305,11 @@ public static class LevelScene
 		deathStatic.yForce = 15;
 
 		Box(Make("EndOfLevel", "endOfLevel", new Vector3(endX, 5, 0)), new Vector3(2, 20, 10), true);
+		GameObject confetti = Make("ConfettiFX", "Untagged", new Vector3(endX, 5, 0));
+		for (int k = 1; k <= 2; k++) Make("ConfettiPoint_" + k, "Untagged", new Vector3(endX + 4 * k - 6, 7, 0), confetti.transform);
+		ConfettiRePosiiton reposition = Add<ConfettiRePosiiton>(confetti);
+		reposition.confettiParticle = Prefab("Confetti", typeof(ParticleSystem));
+		((ParticleSystem)reposition.confettiParticle.GetComponent(typeof(ParticleSystem))).playOnAwake = false;   // played at the finish
+		reposition.confettiParticleSystem = new ParticleSystem[2];
 	}
 }

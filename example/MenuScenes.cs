@@ -1,4 +1,4 @@
-// The host's part for the menu scenes: "PreLoading", "Intro", "MainMenu" and "TheEnd" (Unity's scene files are not
+// The host's part for the menu scenes: "PreLoading", "Intro", "MainMenu" and The End, "Level_31" (Unity's scene files are not
 // part of the scripts). Each builder makes only the objects, names, tags, prefabs and Resources (blank placeholders
 // carrying the components the scripts read) that the scene's scripts look up, with the values set in the inspector.
 using System;
@@ -11,7 +11,7 @@ public static class MenuScenes
 		Host.RegisterScene("PreLoading", PreLoading);
 		Host.RegisterScene("Intro", Intro);
 		Host.RegisterScene("MainMenu", MainMenu);
-		Host.RegisterScene("TheEnd", TheEnd);
+		Host.RegisterScene("Level_31", TheEnd);   // the level after Level_29 (ButtonPanelManager.LoadNextLevel)
 		if (Resources.Load("Audio/MainThemeAudioSource") == null) Res("Audio/MainThemeAudioSource", typeof(AudioSource));
 		MenuResources();
 	}
@@ -46,6 +46,7 @@ public static class MenuScenes
 	{
 		Make("LoadingCamera", null, typeof(Camera));
 		Make("LoadingLogo", null, typeof(LoadingSceneAppiPosition));
+		Make("LoadingText", null, typeof(LoadingTextPosition));
 		Make("_LoadingManager", null, typeof(LoadingManager));
 	}
 
@@ -170,7 +171,7 @@ public static class MenuScenes
 	// ---- TheEnd: the runner runs between two turn-round triggers, jumps, double-jumps and dances at an Idle trigger ----
 	static void TheEnd()
 	{
-		Make("_TheEndManager", null, typeof(TheEndManager), typeof(MainThemeInstantiate_TheEnd));
+		Get<TheEndManager>(Make("_TheEndManager", null, typeof(TheEndManager), typeof(MainThemeInstantiate_TheEnd))).currentLevelIndex = 31;
 		GameObject cam = Make("TheEndCamera", null, typeof(Camera), typeof(CameraHoverTheEnd));
 		cam.tag = "MainCamera";
 		cam.transform.position = new Vector3(0, 3, -15);

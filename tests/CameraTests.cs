@@ -74,35 +74,37 @@ public class CameraTests
 	public void CamerasFitTheTargetRatioFogIsOffForTheirRenderAndTheLookFollowsItsTarget()
 	{
 		W.Level();
-		Screen.width = 1024;
-		Screen.height = 768;
-		Camera wide = null, capped = null, gui = null;
+		Screen.width = 1280;
+		Screen.height = 600;
+		Application.LoadLevel("Level_1");   // the scene's main and GUI cameras wake at this ratio
+		Host.Frame();
+		Camera capped = null;
 		Transform look = null;
 		Host.Build(() =>
 		{
-			(wide = LevelScene.Add<Camera>(W.Obj("WideCamera", 0))).fieldOfView = 30;
-			LevelScene.Add<RatioFixMainCamera>(wide.gameObject);
 			(capped = LevelScene.Add<Camera>(W.Obj("CappedCamera", 0))).fieldOfView = 45;
 			RatioFixMainCamera fix = LevelScene.Add<RatioFixMainCamera>(capped.gameObject);
 			fix.useMaxThisRatio = true;
-			fix.fovMax = 55;
-			(gui = LevelScene.Add<Camera>(W.Obj("OtherGuiCamera", 0))).orthographicSize = 360;
-			LevelScene.Add<GuiCamOrthoScaleFactor>(gui.gameObject);
+			fix.fovMax = 30;
 			look = W.Obj("Looker", 0, 5).transform;
-			LevelScene.Add<CharacterMouseLook>(look.gameObject).targetTransform = W.Runner.transform;
-			LevelScene.Add<DisableFog>(wide.gameObject);
+			LevelScene.Add<CharacterMouseLook>(look.gameObject).targetTransform = GameObject.FindWithTag("Player").transform;
 		});
-		Assert.Equal(30 * 1.78f / (1024f / 768), wide.fieldOfView, 3);
-		Assert.Equal(55, capped.fieldOfView);
-		Assert.Equal(360 * 1.78f / (1024f / 768), gui.orthographicSize, 3);
+		Assert.Equal(45 * 1.78f / (1280f / 600), Camera.main.fieldOfView, 3);
+		Assert.Equal(30, capped.fieldOfView);
+		Assert.Equal(360 * 1.78f / (1280f / 600), GameObject.FindWithTag("guiCam").camera.orthographicSize, 3);
 
 		RenderSettings.fog = true;
-		wide.gameObject.SendMessage("OnPreRender");
-		Assert.False(RenderSettings.fog);
-		wide.gameObject.SendMessage("OnPostRender");
-		Assert.True(RenderSettings.fog);
-
+		FogInRender probe = LevelScene.Add<FogInRender>(GameObject.Find("Main Camera"));   // after its DisableFog
 		Host.Frame();
-		Assert.Equal((W.Runner.transform.position - look.position).normalized, look.TransformDirection(Vector3.forward));
+		Assert.False(probe.fog);
+		Assert.True(RenderSettings.fog);
+		Assert.Equal((GameObject.FindWithTag("Player").transform.position - look.position).normalized, look.TransformDirection(Vector3.forward));
 	}
+}
+
+// What the fog was while the camera it sits on rendered.
+public class FogInRender : MonoBehaviour
+{
+	public bool fog = true;
+	void OnPreRender() { fog = RenderSettings.fog; }
 }

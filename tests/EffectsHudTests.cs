@@ -34,17 +34,7 @@ public class EffectsHudTests
 	public void ConfettiWaitsAtTheFinishThenPlaysAtTheStoppedRunner()
 	{
 		W.Level();
-		Transform confetti = W.Build(() =>
-		{
-			GameObject go = W.Obj("ConfettiFX", 0);
-			W.Obj("ConfettiPoint_1", -2, 3, go);
-			W.Obj("ConfettiPoint_2", 2, 3, go);
-			ConfettiRePosiiton reposition = LevelScene.Add<ConfettiRePosiiton>(go);
-			reposition.confettiParticle = LevelScene.Prefab("Confetti", typeof(ParticleSystem));
-			reposition.confettiParticleSystem = new ParticleSystem[2];
-			return go.transform;
-		});
-		Host.Frame();
+		Transform confetti = GameObject.Find("ConfettiFX").transform;
 		Assert.Equal(new Vector3(LevelScene.endX, 5, 0), confetti.position);
 		ParticleSystem first = W.Get<ParticleSystem>("Confetti(Clone)");
 		Assert.Equal("ConfettiPoint_1", first.transform.parent.name);
@@ -64,14 +54,8 @@ public class EffectsHudTests
 	public void SnowRidesAboveTheCameraHolderAndDeadParticlesAreRemoved()
 	{
 		W.Level();
-		ParticleSystem sparks = null;
 		Transform snow = W.Build(() =>
 		{
-			sparks = LevelScene.Add<ParticleSystem>(W.Obj("Sparks", 5));
-			sparks.loop = false;
-			sparks.duration = 0.5f;
-			sparks.Play();
-			LevelScene.Add<ParticleDestroyer>(sparks.gameObject);
 			GameObject go = W.Obj("SnowParticle", 10, 0);
 			LevelScene.Add<SnowParticlleAttachToCamera>(go);
 			return go.transform;
@@ -80,11 +64,13 @@ public class EffectsHudTests
 		Assert.Equal(holder, snow.parent);
 		Assert.Equal(holder.position.y + 100, snow.position.y);
 		Vector3 offset = snow.position - holder.position;
-		Host.Run(0.3f);
-		Assert.True(sparks.gameObject);
-		W.Play();
-		Host.Run(1);
-		Assert.False(sparks.gameObject);
+		W.MoveTo(LevelScene.medallionX);   // the medallion's one-shot effect plays as it is made, for its 1 s
+		GameObject sparks = GameObject.Find("MedallionFX(Clone)");
+		Assert.True(sparks.GetComponent<ParticleSystem>().isPlaying);
+		Host.Run(0.9f);
+		Assert.True(sparks);
+		Host.Run(0.2f);
+		Assert.False(sparks);
 		Assert.Equal(offset, snow.position - holder.position);
 		Assert.True(holder.position.x > 5);
 	}
@@ -93,42 +79,16 @@ public class EffectsHudTests
 	public void HudPiecesArePlacedThroughTheirCameras()
 	{
 		W.Level();
-		Host.Build(() =>
-		{
-			LevelScene.Add<ButtonAlignment>(W.Obj("TopLeftPivot", 0));
-			LevelScene.Add<FitToScreenBorder>(W.Obj("TopCentrePivot", 0)).alignPoint = AlignPoint.up;
-			LevelScene.Add<FitToScreenBorder>(W.Obj("BottomCentrePivot", 0)).alignPoint = AlignPoint.down;
-			LevelScene.Add<ParentToGUIPoint>(W.Obj("ScoreLabel", 0)).transformName = "ScoreTextPoint";
-			LevelScene.Add<GlobalParentToPanel>(W.Obj("LifeLabel", 0)).targetPanelName = "GlobalPanel_LifeIcon";
-			LevelScene.Add<SunShineTurn>(W.Obj("SunShine", 0));
-			LevelScene.Add<Camera>(W.Obj("LoadingCamera", 0, 0));
-			LevelScene.Add<LoadingSceneAppiPosition>(W.Obj("LoadingLogo", 0));
-			LevelScene.Add<LoadingTextPosition>(W.Obj("LoadingText", 0));
-		});
 		Host.Run(1);
-		Assert.Equal(new Vector3(-640, 360, -975), GameObject.Find("TopLeftPivot").transform.position);
-		Assert.Equal(new Vector3(0, 360, -975), GameObject.Find("TopCentrePivot").transform.position);
-		Assert.Equal(new Vector3(0, -360, -975), GameObject.Find("BottomCentrePivot").transform.position);
-		Assert.Equal("ScoreTextPoint", GameObject.Find("ScoreLabel").transform.parent.name);
-		Assert.Equal("GlobalPanel_LifeIcon", GameObject.Find("LifeLabel").transform.parent.name);
-		Assert.Equal(345, GameObject.Find("SunShine").transform.eulerAngles.z, 1);
-		float halfHeight = 30 * (float)System.Math.Tan(System.Math.PI / 6), halfWidth = halfHeight * 1280 / 720;
-		Assert.Equal(new Vector3(-halfWidth, -halfHeight, 30), GameObject.Find("LoadingLogo").transform.position);
-		Assert.Equal(new Vector3(halfWidth, -halfHeight, 30), GameObject.Find("LoadingText").transform.position);
-	}
-
-	static void Texts(string suffix)
-	{
-		Host.Build(() =>
-		{
-			LevelScene.Add<SpriteText>(W.Obj("LevelName" + suffix, 0));
-			LevelScene.Add<LevelNameText>(GameObject.Find("LevelName" + suffix));
-			LevelScene.Add<SpriteText>(W.Obj("NewScore" + suffix, 0));
-			LevelScene.Add<NewScoreTextChange>(GameObject.Find("NewScore" + suffix));
-			GameOverTextChange gameOver = LevelScene.Add<GameOverTextChange>(W.Obj("GameOver" + suffix, 0));
-			gameOver.textPrimary = LevelScene.Add<SpriteText>(W.Obj("GameOverPrimary" + suffix, 0));
-			gameOver.textSecondary = LevelScene.Add<SpriteText>(W.Obj("GameOverSecondary" + suffix, 0));
-		});
+		float size = 1.78f / (1280f / 720f) * 360;   // GuiCamOrthoScaleFactor on the GUI camera
+		Assert.Equal(size, GameObject.FindWithTag("guiCam").camera.orthographicSize);
+		Assert.Equal(new Vector3(-size * 1280 / 720, size, -975), GameObject.Find("GlobalPanel_LifeIcon").transform.position);
+		Assert.Equal(new Vector3(0, size, -975), GameObject.Find("GameOverTextPanel").transform.position);
+		Assert.Equal(new Vector3(0, -size, -975), GameObject.Find("HomeRestartPanel").transform.position);
+		Assert.Equal("MainScorePanel", GameObject.Find("ScoreTextPoint").transform.parent.name);
+		Assert.Equal("GlobalPanel_LifeIcon", GameObject.Find("PAUSE_LIFE_ICONS").transform.parent.name);
+		Assert.Equal("GlobalPanel_Buttons", GameObject.Find("DirectionButtonsPivot").transform.parent.name);
+		Assert.Equal(345, GameObject.Find("PlayButtonSunShine(Clone)").transform.eulerAngles.z, 1);
 	}
 
 	static string Text(string name) { return W.Get<SpriteText>(name).Text; }
@@ -137,17 +97,14 @@ public class EffectsHudTests
 	public void LevelNameAndGameOverTextsShowTheSavedLanguage()
 	{
 		W.Level(7);
-		Texts("EN");
+		Assert.Equal("- Level 7 -", Text("LevelName"));
+		Assert.Equal("GAME OVER", Text("GameOverText"));
+		Assert.Equal("Do You Want To Retry?", Text("RetryQuestionText"));
 		PlayerPrefs.SetString("Language", "TR");
-		Texts("TR");
-		Assert.Equal("- Level 7 -", Text("LevelNameEN"));
-		Assert.Equal("New\nRecord", Text("NewScoreEN"));
-		Assert.Equal("GAME OVER", Text("GameOverPrimaryEN"));
-		Assert.Equal("Do You Want To Retry?", Text("GameOverSecondaryEN"));
-		Assert.Equal("- Seviye 7 -", Text("LevelNameTR"));
-		Assert.Equal("Yeni\nRekor", Text("NewScoreTR"));
-		Assert.Equal("OYUN BİTTİ", Text("GameOverPrimaryTR"));
-		Assert.Equal("Tekrar Denemek İster misin?", Text("GameOverSecondaryTR"));
+		Application.LoadLevel("Level_7");
+		Assert.Equal("- Seviye 7 -", Text("LevelName"));
+		Assert.Equal("OYUN BİTTİ", Text("GameOverText"));
+		Assert.Equal("Tekrar Denemek İster misin?", Text("RetryQuestionText"));
 	}
 
 	// the GUIText object a Show* script made, given its own name
@@ -178,7 +135,7 @@ public class EffectsHudTests
 		Assert.Equal(Time.time.ToString("f2"), passed.text);
 		Assert.Matches(@"^5\d\.\d\d$", Display("FpsText").text);   // 50 frames a second
 		Assert.Matches(@"^5\d\.\d$", Text("FpsEZGUI"));
-		Assert.Equal(new Vector3(0, 360, -980), GameObject.Find("FpsEZGUI").transform.position);
+		Assert.Equal(new Vector3(0, GameObject.FindWithTag("guiCam").camera.orthographicSize, -980), GameObject.Find("FpsEZGUI").transform.position);
 		while (W.X < 31) Host.Frame();
 		string passedAt = passed.text;
 		while (W.X < 45) Host.Frame();

@@ -145,6 +145,7 @@ public class EnemyTests
 			master = W.Obj("FlyingEnemy", 30, 5);
 			LevelScene.Add<FollowCharacter>(master);
 			body = W.Obj("FlyingEnemyBody", 30, 5, master);
+			LevelScene.Add<Renderer>(body);
 			VisibleByCamera visible = LevelScene.Add<VisibleByCamera>(body);
 			FlappingWings right = LevelScene.Add<FlappingWings>(visible.rightWing = W.Obj("RightWing", 30, 5, body));
 			FlappingWings left = LevelScene.Add<FlappingWings>(visible.leftWing = W.Obj("LeftWing", 30, 5, body));
@@ -162,14 +163,14 @@ public class EnemyTests
 			armsMove.speed = 100;
 			armsMove.maxAngle = 30;
 			armsBody = W.Obj("ArmsEnemyBody", 40, 3, arms);
+			LevelScene.Add<Renderer>(armsBody);
 			LevelScene.Add<VisibleByCamera_Enemy_2>(armsBody).armsGlobal = arms;
 		});
 		Host.Run(0.2f);
 		Assert.Equal(0, GameObject.Find("RightWing").transform.localEulerAngles.x);
 		Assert.Equal(0, arms.transform.eulerAngles.y);
-		body.SendMessage("OnBecameVisible");
-		armsBody.SendMessage("OnBecameVisible");
-		Host.Run(0.2f);
+		W.MoveTo(35);
+		Host.Run(0.6f);   // the camera follows the runner: both come into its view
 		Assert.NotEqual(0, GameObject.Find("RightWing").transform.localEulerAngles.x);
 		Assert.NotEqual(0, GameObject.Find("LeftWing").transform.localEulerAngles.x);
 		Assert.NotEqual(0, GameObject.Find("Jaw").transform.localEulerAngles.z);
@@ -178,7 +179,8 @@ public class EnemyTests
 		Assert.NotEqual(0, arms.transform.eulerAngles.y);
 		Assert.InRange(arms.transform.Find("arms_8").localEulerAngles.x, 60, 90);
 
-		body.SendMessage("OnBecameInvisible");
+		W.MoveTo(0);
+		Host.Run(1);      // out of the camera's view
 		W.Die();
 		Vector3 wing = GameObject.Find("RightWing").transform.localEulerAngles, turn = arms.transform.eulerAngles;
 		Host.Run(0.2f);

@@ -113,6 +113,23 @@ public class FinishTests
 		foreach (string panel in new string[] { "NextLevelPanel", "RetryLevelPanel", "HomeButtonPanel" })
 			Assert.Equal("Bring In Forward", Transition(GameObject.Find(panel)));
 		Assert.Equal("Bring In Forward", Transition(GameObject.Find("NewRecordPanelPoint").transform.Find("NewRecordPanel(Clone)").gameObject));
+		Assert.Equal("New\nRecord", Text("NewRecordText"));
+		Assert.Empty(Host.errors);
+	}
+
+	// Jobs 7, 15, 19: with sound off and Turkish saved, the stars still come in with their effects, the record in Turkish.
+	[Fact]
+	public void FinishingWithSoundOffShowsTheStarsAndTheRecordInTurkish()
+	{
+		Host.Reset();
+		PlayerPrefs.SetInt("MuteSoundFX", 1);
+		PlayerPrefs.SetString("Language", "TR");
+		Load(1);
+		RunToFinish(LevelScene.blueStoneX[4] + 2);
+		Host.Run(4.6f);
+		Assert.NotNull(GameObject.Find("Star_1_Point").transform.Find("StarObjectPanel(Clone)/StarObjectFX(Clone)"));
+		for (int i = 0; i < 500 && GameObject.Find("NewRecordText") == null; i++) Host.Frame();
+		Assert.Equal("Yeni\nRekor", Text("NewRecordText"));
 		Assert.Empty(Host.errors);
 	}
 

@@ -280,16 +280,17 @@ public class HazardTests
 			item = W.Obj("HoverItem", 20.5f, 3);
 			LevelScene.Add<HoverTurnAnimation>(item);
 			mesh = W.Obj("HoverItemMesh", 20.5f, 3, item);
+			LevelScene.Add<Renderer>(mesh);
 			LevelScene.Add<DoTurn>(mesh);
 		});
 		Host.Run(0.2f);
 		Vector3 still = item.transform.position, angles = item.transform.eulerAngles;
-		mesh.SendMessage("OnBecameVisible");
-		Host.Run(0.2f);
+		W.MoveTo(20);
+		Host.Run(0.6f);   // the camera follows the runner: the mesh comes into its view
 		Assert.NotEqual(still.y, item.transform.position.y);
 		Assert.NotEqual(angles.y, item.transform.eulerAngles.y);
-		mesh.SendMessage("OnBecameInvisible");
-		Host.Frame();
+		W.MoveTo(0);
+		Host.Run(1);      // out of the camera's view
 		still = item.transform.position;
 		angles = item.transform.eulerAngles;
 		Host.Run(0.2f);

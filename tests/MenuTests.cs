@@ -45,7 +45,6 @@ public class MenuTests
 		Assert.Equal("Dismiss Back", Shown("LogoPanel(Clone)"));
 		Assert.Equal("Dismiss Back", Shown("TR_EN_Panel"));
 		Assert.Equal("Bring In Forward", Shown("World_3_Panel"));
-		Assert.Equal("Bring In Forward", Shown("BackButtonPanel(Clone)"));
 		mm.World_2_Levels();
 		Assert.Equal(3, mm.currentStep);
 		Assert.Equal("Bring In Forward", Shown("World_2_Second5"));
@@ -57,6 +56,7 @@ public class MenuTests
 		Assert.Equal(1, mm.currentStep);
 		Assert.Equal("Bring In Forward", Shown("PlayButtonPanel(Clone)"));
 		Assert.Equal("Bring In Forward", Shown("TR_EN_Panel"));
+		Assert.Null(Get<UIPanel>("BackButtonPanel(Clone)").lastTransition);   // the back button stays on every screen
 		mm.Back();
 		Assert.Equal("Bring In Forward", Shown("ExitGamePanel"));
 		mm.CloseExitGamePanel();
@@ -167,7 +167,7 @@ public class MenuTests
 		Assert.Equal("HAYIR", Text("ExitNoText"));
 
 		MenuScenes.Register();
-		Application.LoadLevel("TheEnd");
+		Application.LoadLevel("Level_31");
 		Assert.Equal("ya da yeni bir başlangıç...", Text("TheEndText"));
 	}
 

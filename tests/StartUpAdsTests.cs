@@ -19,6 +19,9 @@ public class StartUpAdsTests
 		Object.DontDestroyOnLoad(theme);
 		Host.Run(1.96f);
 		Assert.Equal("Intro", Application.loadedLevelName);
+		float halfHeight = 30 * (float)System.Math.Tan(System.Math.PI / 6), halfWidth = halfHeight * 1000 / 720;
+		Assert.Equal(new Vector3(-halfWidth, -halfHeight, 30), GameObject.Find("LoadingLogo").transform.position);
+		Assert.Equal(new Vector3(halfWidth, -halfHeight, 30), GameObject.Find("LoadingText").transform.position);
 		Host.Run(0.06f);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Host.Frame();
@@ -106,7 +109,8 @@ public class StartUpAdsTests
 
 		Host.Reset();
 		Count();
-		Host.Build(() => { new GameObject("_GameManager"); new GameObject("_AdManager", typeof(AdManager)); });
+		LevelScene.Register();
+		Application.LoadLevel("Level_1");   // the level's own _AdManager
 		Host.Frame();
 		Assert.Equal(new[] { "InGame@0.02" }, cbFailed);
 		Assert.Empty(Host.errors);

@@ -3,21 +3,27 @@ using Xunit;
 
 public class TheEndTests
 {
-	// Job 23: the runner runs by itself, lands, jumps, double-jumps, turns round at both ends and dances at the
-	// Idle trigger the second time it meets it; the camera circles; a level's theme copy goes.
+	// Job 23: Level_29's next-level button loads The End ("Level_31"), which turns world 3's theme back up; the runner
+	// runs by itself, lands, jumps, double-jumps, turns round at both ends and dances at the Idle trigger the second
+	// time it meets it; the camera circles.
 	[Fact]
 	public void TheEndRunnerFollowsItsTriggers()
 	{
-		Host.Reset();
-		GameObject theme = new GameObject("MainThemeAudioSource(Clone)", typeof(AudioSource));
-		Object.DontDestroyOnLoad(theme);
+		W.Level(29);
 		MenuScenes.Register();
-		Application.LoadLevel("TheEnd");
+		AudioSource theme = GameObject.Find("MainThemeAudioSource(Clone)").audio;
+		W.Post("EndOfLevel");
+		Host.Run(1.1f);
+		Assert.Equal(0.05f, theme.volume);
+		LevelScene.Tap("NextLevelButton");
+		for (int i = 0; i < 100 && Application.loadedLevelName != "Level_31"; i++) Host.Frame();
+		Assert.Equal("Level_31", Application.loadedLevelName);
+		Assert.True(theme);
+		Assert.Equal(1f, theme.volume);
 		GameObject go = GameObject.FindWithTag("Player");
 		RunnerController_TheEnd runner = go.GetComponent<RunnerController_TheEnd>();
 		Animation anim = GameObject.FindWithTag("characterMesh").animation;
 		Host.Run(0.5f);
-		Assert.False(theme);   // currentLevelIndex 0
 		Assert.Equal(0f, go.transform.position.y, 1);   // fell and landed
 		Assert.Equal(9f, runner.character.velocity.x, 1);
 		Assert.Equal("run", anim.playing);
@@ -58,7 +64,7 @@ public class TheEndTests
 	{
 		Host.Reset();
 		MenuScenes.Register();
-		Application.LoadLevel("TheEnd");
+		Application.LoadLevel("Level_31");
 		Host.Build(() =>
 		{
 			foreach (int dir in new[] { -1, 1 })

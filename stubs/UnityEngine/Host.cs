@@ -24,7 +24,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly List<string> sceneOrder = new List<string>();
-		static readonly List<MonoBehaviour> wakeQueue = new List<MonoBehaviour>();
+		static readonly List<Component> wakeQueue = new List<Component>();
 		static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
 		static readonly HashSet<string> reported = new HashSet<string>();
 		static int buildDepth;
@@ -78,9 +78,9 @@ namespace UnityEngine
 			if (buildDepth > 0) return;
 			while (wakeQueue.Count > 0)
 			{
-				MonoBehaviour mb = wakeQueue[0];
+				Component c = wakeQueue[0];
 				wakeQueue.RemoveAt(0);
-				Wake(mb);
+				Wake(c);
 			}
 		}
 
@@ -104,6 +104,7 @@ namespace UnityEngine
 			RunCoroutines();
 			foreach (MonoBehaviour mb in Behaviours()) if (Runs(mb) && mb.started) Call(mb, "LateUpdate", null);
 			Physics.Step(Time.deltaTime);
+			Render();
 			foreach (KeyValuePair<Object, float> d in destroys.ToArray())
 				if (Time.time >= d.Value - 1e-4f) { destroys.Remove(d); DestroyNow(d.Key); }
 			Input.keysDown.Clear();
@@ -125,10 +126,14 @@ namespace UnityEngine
 
 		static bool Runs(MonoBehaviour mb) { return !mb.destroyed && mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy; }
 
-		internal static void Wake(MonoBehaviour mb)
+		// Wakes a new component in the scene: a behaviour gets Awake and OnEnable, a particle system plays unless playOnAwake is off.
+		internal static void Wake(Component c)
 		{
-			if (mb.awoken || mb.destroyed || mb.gameObject.isPrefab || !mb.gameObject.activeInHierarchy) return;
-			if (buildDepth > 0) { if (!wakeQueue.Contains(mb)) wakeQueue.Add(mb); return; }
+			MonoBehaviour mb = c as MonoBehaviour;
+			ParticleSystem ps = c as ParticleSystem;
+			if ((mb == null && ps == null) || (mb != null && mb.awoken) || c.destroyed || c.gameObject.isPrefab || !c.gameObject.activeInHierarchy) return;
+			if (buildDepth > 0) { if (!wakeQueue.Contains(c)) wakeQueue.Add(c); return; }
+			if (ps != null) { if (ps.playOnAwake) ps.Play(); return; }
 			mb.awoken = true;
 			Call(mb, "Awake", null);
 			if (mb.enabled && !mb.destroyed) Call(mb, "OnEnable", null);
@@ -145,6 +150,27 @@ namespace UnityEngine
 			}
 			foreach (Transform child in go.transform.children.ToArray())
 				if (child.gameObject.activeSelf) ActiveChanged(child.gameObject, active);
+		}
+
+		// Rendering, plain: each enabled camera's object gets OnPreRender and OnPostRender around the render, and an
+		// enabled Renderer's object gets OnBecameVisible/OnBecameInvisible when it comes into or leaves the main camera's view.
+		static void Render()
+		{
+			Camera main = Camera.main;
+			List<Camera> cameras = new List<Camera>();
+			foreach (GameObject go in objects.ToArray())
+				if (go.camera != null && go.camera.enabled && go.activeInHierarchy) cameras.Add(go.camera);
+			foreach (Camera cam in cameras) cam.gameObject.SendMessage("OnPreRender", null, SendMessageOptions.DontRequireReceiver);
+			foreach (GameObject go in objects.ToArray())
+			{
+				Renderer r = go.renderer;
+				if (r == null || go.destroyed) continue;
+				bool sees = r.enabled && go.activeInHierarchy && main != null && main.enabled && main.Sees(go.transform.position);
+				if (sees == r.visible) continue;
+				r.visible = sees;
+				if (go.activeInHierarchy) go.SendMessage(sees ? "OnBecameVisible" : "OnBecameInvisible", null, SendMessageOptions.DontRequireReceiver);
+			}
+			foreach (Camera cam in cameras) cam.gameObject.SendMessage("OnPostRender", null, SendMessageOptions.DontRequireReceiver);
 		}
 
 		// Calls a method by name on one behaviour, with the argument where it takes one; an IEnumerator result runs as a coroutine.
@@ -285,8 +311,7 @@ namespace UnityEngine
 			copy.transform.parentTransform = null;
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			foreach (Component c in sources)
-				if (map[c] is MonoBehaviour) Wake((MonoBehaviour)map[c]);
+			foreach (Component c in sources) Wake((Component)map[c]);
 			return copy;
 		}
 

@@ -23,8 +23,10 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
 	}
 
+	// Plays when it is woken in the scene (Instantiate or scene load) unless playOnAwake is off.
 	public class ParticleSystem : Component
 	{
+		public bool playOnAwake = true;
 		public bool enableEmission = true;
 		public bool loop = true;
 		public float gravityModifier;
@@ -48,6 +50,7 @@ namespace UnityEngine
 		public Vector4 lightmapTilingOffset;
 		public Transform lightProbeAnchor;
 		public bool useLightProbes;
+		internal bool visible;   // inside the main camera's view at the last frame's render
 	}
 
 	public class GUIText : Behaviour
@@ -75,10 +78,20 @@ namespace UnityEngine
 		// A plain linear map: the screen spans the view at depth z (orthographicSize high when orthographic).
 		public Vector3 ScreenToWorldPoint(Vector3 position)
 		{
-			float halfHeight = orthographic ? orthographicSize : position.z * (float)Math.Tan(fieldOfView * Math.PI / 360.0);
+			float halfHeight = HalfHeight(position.z);
 			float halfWidth = halfHeight * Screen.width / Screen.height;
 			Vector3 local = new Vector3((position.x / Screen.width * 2f - 1f) * halfWidth, (position.y / Screen.height * 2f - 1f) * halfHeight, position.z);
 			return transform.TransformPoint(local);
+		}
+
+		float HalfHeight(float depth) { return orthographic ? orthographicSize : depth * (float)Math.Tan(fieldOfView * Math.PI / 360.0); }
+
+		// In view: in front of the camera and inside the screen's rectangle at the point's depth (field of view and screen ratio).
+		internal bool Sees(Vector3 point)
+		{
+			Vector3 local = transform.InverseTransformPoint(point);
+			float halfHeight = HalfHeight(local.z);
+			return local.z > 0f && Math.Abs(local.y) <= halfHeight && Math.Abs(local.x) <= halfHeight * Screen.width / Screen.height;
 		}
 	}
 

@@ -86,7 +86,7 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.owner = this;
 			components.Add(c);
-			if (c is MonoBehaviour) Host.Wake((MonoBehaviour)c);
+			Host.Wake(c);
 			return c;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }

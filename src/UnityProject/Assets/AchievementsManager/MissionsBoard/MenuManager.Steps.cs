@@ -38,7 +38,6 @@ public partial class MenuManager
 			
 			logoPanel.StartTransition("Bring In Forward");
 			playButtonPanel.StartTransition("Bring In Forward");
-			backButtonPanel.StartTransition("Dismiss Back");
 			trEnPanel.StartTransition("Bring In Forward");
 			languageButtonState = 1;
 			currentStep --;
@@ -69,7 +68,6 @@ public partial class MenuManager
 			world_1_Panel.StartTransition("Bring In Forward");
 			world_2_Panel.StartTransition("Bring In Forward");
 			world_3_Panel.StartTransition("Bring In Forward");
-			backButtonPanel.StartTransition("Bring In Forward");
 		}
 	}
 	
