@@ -35,6 +35,7 @@ public class EnemyTests
 		W.Die();
 		while (W.X > 1) Host.Frame();
 		Assert.Equal(new Vector3(55, 1, 0), enemy.position);
+		Assert.True(enemy.TransformDirection(Vector3.forward).x < 0);   // faces left again
 	}
 
 	static GameObject Flower(bool gravity, float heightSpeed)

@@ -115,6 +115,15 @@ public class FinishTests
 		Assert.Equal("Bring In Forward", Transition(GameObject.Find("NewRecordPanelPoint").transform.Find("NewRecordPanel(Clone)").gameObject));
 		Assert.Equal("New\nRecord", Text("NewRecordText"));
 		Assert.Empty(Host.errors);
+
+		Host.Reset();   // a lower score keeps the best, and is no record
+		PlayerPrefs.SetInt("Level_1_FinalScore", 9000);
+		Load(1);
+		RunToFinish(LevelScene.blueStoneX[4] + 2);
+		Host.Run(12);
+		Assert.NotNull(GameObject.Find("NextLevelPanel"));
+		Assert.Equal(9000, PlayerPrefs.GetInt("Level_1_FinalScore"));
+		Assert.Null(GameObject.Find("NewRecordPanelPoint").transform.Find("NewRecordPanel(Clone)"));
 	}
 
 	// Jobs 7, 15, 19: with sound off and Turkish saved, the stars still come in with their effects, the record in Turkish.
@@ -185,7 +194,7 @@ public class FinishTests
 		Assert.Empty(Host.errors);
 
 		Host.Reset();
-		Load(1, 0, 250, 3, 3, 5, 0);   // time left beats 4:10, don't die, don't stop: all won at a clean finish
+		Load(1, 0, 5, 3, 3, 5, 0);   // time left beats 0:05 (a 4:55 time, past 5 s), don't die, don't stop: all won at a clean finish
 		Host.Run(1.5f);
 		Assert.Equal("00:01", MissionText(0, "spriteText"));
 		Assert.False(Shown(0, "Success"));
@@ -196,7 +205,7 @@ public class FinishTests
 		Assert.Equal(Mathf.CeilToInt(gm.timeSinceLevelStartRewind) * 10 + 50 + 1000 + 3000 + 1000 + 2000, PlayerPrefs.GetInt("Level_1_FinalScore"));
 
 		Host.Reset();
-		Load(1, 0, 2, 2, 1, 6, 1);   // a 4:58 time fails after 2 s; a medallion; a stone block broken
+		Load(1, 0, 298, 2, 1, 6, 1);   // a 0:02 time fails after 2 s; a medallion; a stone block broken
 		Host.Build(() =>
 		{
 			GameObject block = LevelScene.Make("StoneBlock", "breakableObjects", new Vector3(LevelScene.medallionX + 6, 0.5f, 0));
@@ -217,6 +226,17 @@ public class FinishTests
 		Host.Run(0.2f);
 		Assert.Equal(1, gm.brokenObjects);
 		Assert.True(Shown(6, "Success"));
+		Assert.Empty(Host.errors);
+
+		Host.Reset();   // a mission panel made where no "_AudioManager" is found shows its icons silently
+		Load(1);
+		GameObject audio = GameObject.Find("_AudioManager");
+		audio.name = "AudioManagerElsewhere";
+		W.Build(() => Object.Instantiate(Resources.Load("MissionsPanel/Mission_5_Panel"), Vector3.zero, Quaternion.identity));
+		audio.name = "_AudioManager";
+		LevelScene.Tap("StopButton");
+		Host.Frame();
+		Assert.True(Shown(5, "Fail"));
 		Assert.Empty(Host.errors);
 	}
 

@@ -64,6 +64,9 @@ public class HazardTests
 
 		W.DieAndRespawn();
 		Assert.True(stone.renderer.enabled);
+		W.Runner.transform.position = new Vector3(19, 2.2f, 0);   // solid again: the runner lands on it
+		Host.Run(0.1f);
+		Assert.Equal(2, W.Runner.transform.position.y, 1);
 		Assert.True(portalObject.renderer.enabled);
 		Assert.Equal(8, moved.transform.position.y);
 	}
@@ -164,7 +167,11 @@ public class HazardTests
 		Assert.False(death.collider.enabled);
 		Assert.False(fire.audio.isPlaying);
 		Assert.Equal(0, death.transform.localPosition.y);
-		Host.Run(0.8f);   // waitTime and offsetTime over: falls again
+		W.MoveTo(0);
+		W.MoveTo(5);   // out and in again while it rests: still the one cycle
+		Host.Run(0.3f);
+		Assert.False(particle.enableEmission);
+		Host.Run(0.5f);   // waitTime and offsetTime over: falls again
 		Assert.True(particle.enableEmission);
 
 		W.Die();
@@ -186,9 +193,12 @@ public class HazardTests
 		Transform pile = null;
 		Host.Build(() =>
 		{
+			GameObject group = W.Obj("MoverGroup", 10, 0);   // the movers sit under an offset parent
 			foreach (float x in new float[] { 30, 75 })
 			{
-				EnemyHorizontalMove mover = LevelScene.Add<EnemyHorizontalMove>(Near("MoverH_" + x, x));
+				GameObject near = Near("MoverH_" + x, x);
+				near.transform.parent = group.transform;
+				EnemyMoveHorizontal mover = LevelScene.Add<EnemyMoveHorizontal>(near);
 				mover.speed = 0.3f;
 				mover.moveOffset = 2;
 			}
@@ -213,6 +223,7 @@ public class HazardTests
 		Assert.False(W.Get<AudioSource>("Sound3D").isPlaying);
 		Host.Run(0.4f);
 		Assert.NotEqual(30, mover30.position.x);
+		Assert.InRange(mover30.position.x, 28, 32);
 		Assert.NotEqual(1, vertical30.position.y);
 		Assert.NotEqual(0, GameObject.Find("Swing").transform.localEulerAngles.x);
 		Assert.True(W.Get<AudioSource>("Sound3D").isPlaying);
@@ -304,10 +315,12 @@ public class HazardTests
 		W.Level();
 		Transform butterfly = W.Build(() => LevelScene.Add<RandomMotionButterfly>(W.Obj("Butterfly", 10, 5)).transform);
 		Vector3[] at = new Vector3[4];
-		for (int i = 0; i < 4; i++) { at[i] = butterfly.position; Host.Run(3); }
+		bool positive = false;   // it drifts toward positive axes too
+		for (int i = 0; i < 4; i++) { at[i] = butterfly.position; Host.Run(3); positive |= butterfly.position.x > at[i].x || butterfly.position.y > at[i].y || butterfly.position.z > at[i].z; }
 		Vector3 first = at[1] - at[0], second = at[2] - at[1], third = at[3] - at[2];
 		Assert.True(first != Vector3.zero || second != Vector3.zero || third != Vector3.zero);
 		Assert.True(first != second || second != third);
+		Assert.True(positive);
 	}
 
 	[Fact]

@@ -34,6 +34,10 @@ public class TheEndTests
 		Assert.True(go.transform.position.y > 1);
 		while (go.transform.position.x < 12.3f) Host.Frame();   // the DoubleJump trigger, met in the air
 		Assert.Equal("doubleJump", anim.playing);
+		Host.Run(0.4f);
+		runner.positive_y = true;   // no more jumps in the air
+		Host.Frame();
+		Assert.True(go.transform.position.y > 0.5f && runner.character.velocity.y < 0);
 		Host.Run(1.5f);
 		Assert.Equal("run", anim.playing);   // landed again
 
@@ -64,6 +68,7 @@ public class TheEndTests
 	{
 		Host.Reset();
 		MenuScenes.Register();
+		Object.DontDestroyOnLoad(new GameObject("_AudioManager"));   // another scene's audio manager, not The End's
 		Application.LoadLevel("Level_31");
 		Host.Build(() =>
 		{
@@ -84,5 +89,6 @@ public class TheEndTests
 		Assert.InRange(go.transform.position.x, 5, 7);
 		Host.Run(2);
 		Assert.InRange(go.transform.position.x, 5, 7);
+		Assert.Empty(Host.errors);
 	}
 }

@@ -53,6 +53,7 @@ public class BasicWalkingEnemy : MonoBehaviour
 	public void ResetCharacter(){
 		enemyTransform.position = startPosition;
 		rotationDirection = startDirection;
+		enemyTransform.rotation = Quaternion.LookRotation(new Vector3(rotationDirection, 0,0));
 		speed = startSpeed;
 		float tempValue = 0 ;	// Reset back to infinity world	
 		Vector3 newPosition =  enemyTransform.position ;

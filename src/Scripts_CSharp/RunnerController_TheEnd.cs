@@ -65,7 +65,7 @@ public class RunnerController_TheEnd : MonoBehaviour {
 	public void Awake(){
 		character = GetComponent(typeof(CharacterController)) as CharacterController;
 		characterMesh = GameObject.FindGameObjectWithTag("characterMesh");
-		if(GameObject.Find("_AudioManager"))	audioManager = GameObject.Find("_AudioManager_TheEnd").GetComponent(typeof(AudioManager)) as AudioManager;
+		if(GameObject.Find("_AudioManager_TheEnd"))	audioManager = GameObject.Find("_AudioManager_TheEnd").GetComponent(typeof(AudioManager)) as AudioManager;
 
 		characterTransform = this.transform;
 		characterAnimation = characterMesh.animation;		
@@ -191,7 +191,7 @@ public class RunnerController_TheEnd : MonoBehaviour {
 	
 
 	public virtual void Jump(){
-		if(positive_y){	// Y start verbrauchen
+		if(positive_y && character.isGrounded){	// Y start verbrauchen
 			moveVector.y = character.velocity.y >= 0 ? jumpSpeed + character.velocity.y / 2 : jumpSpeed;
 			ActionMode(ActionState.Jumping);
 		}

@@ -141,7 +141,11 @@ namespace UnityEngine
 			return ignored.Contains(Tuple.Create(a, b)) || ignored.Contains(Tuple.Create(b, a));
 		}
 
-		public static void IgnoreCollision(Collider collider1, Collider collider2) { ignored.Add(Tuple.Create(collider1, collider2)); }
+		public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true)
+		{
+			if (ignore) ignored.Add(Tuple.Create(collider1, collider2));
+			else { ignored.Remove(Tuple.Create(collider1, collider2)); ignored.Remove(Tuple.Create(collider2, collider1)); }
+		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
 		{

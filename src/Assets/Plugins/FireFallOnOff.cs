@@ -14,6 +14,7 @@ public class FireFallOnOff : MonoBehaviour {
 	AudioSource audioSource; //clip audio source
 	bool muteSound;
 	bool isDeath; //check for activated death scene
+	bool isCycling; //check for a running activate/deactivate cycle
 
 	public void Awake () {
 		NotificationCenter.DefaultCenter().AddObserver (this,"ResetCharacter");//reset character on finish level
@@ -30,7 +31,10 @@ public class FireFallOnOff : MonoBehaviour {
 	public void OnTriggerEnter (Collider col) {//check for player trigger trap
 		if (col.tag == "Player") {
 			canFall = true;
-			StartCoroutine (ActivateFireFall ());
+			if (!isCycling) {
+				isCycling = true;
+				StartCoroutine (ActivateFireFall ());
+			}
 		}
 	}
 	
@@ -66,6 +70,7 @@ public class FireFallOnOff : MonoBehaviour {
 			}
 			StartCoroutine (DeactivateFireFall ()); //Next step turn fire fall off and wait (waitTime)
 		}
+		else isCycling = false;
 	}
 	
 	public IEnumerator DeactivateFireFall () {

@@ -1202,7 +1202,7 @@ public class RunnerController : MonoBehaviour {
                 maxFallSpeed = defaultMaxFallSpeed;
             } else
             {
-                maxFallSpeed = slideDownModeMaxFallSpeed;
+                maxFallSpeed = climbUpModeMaxFallSpeed;
             }
 
             if (positive_y && toLeft && onTheRope)

@@ -31,7 +31,8 @@ public class MissionParticleFX : MonoBehaviour {
 	
 	public void InstainiateSuccessParticleFX( Transform trans )
 	{
-		StartCoroutine( audioManager.PlaySound(5));
+		if(audioManager)
+			StartCoroutine( audioManager.PlaySound(5));
 		particleObj = Instantiate( particleFX, trans.position, Quaternion.identity) as GameObject;
 		
 		successObject.transform.position = trans.position;
@@ -41,7 +42,7 @@ public class MissionParticleFX : MonoBehaviour {
 
 	public void InstantiateFailIcon( Transform trans )
 	{
-		if(!failObject.renderer.enabled)
+		if(!failObject.renderer.enabled && audioManager)
 			StartCoroutine( audioManager.PlaySound(19));
 			
 		failObject.transform.position = trans.position;

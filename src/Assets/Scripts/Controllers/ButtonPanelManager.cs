@@ -401,7 +401,8 @@ public class ButtonPanelManager : MonoBehaviour
 	  while(Time.realtimeSinceStartup < timeNow + waitOffset)
 		yield return null;
 
-      Time.timeScale = 1;
+      if(!gamePaused)
+        Time.timeScale = 1;
     }
     
     public virtual IEnumerator InstantiateStarAndFX(Transform instatiateTransform, float waitTime, GameObject fx)

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable] 
-public class EnemyHorizontalMove : MonoBehaviour {
+public class EnemyMoveHorizontal : MonoBehaviour {
 
 	public float timeOffset;
 	public float moveOffset;
@@ -21,7 +21,7 @@ public class EnemyHorizontalMove : MonoBehaviour {
 		NotificationCenter.DefaultCenter().AddObserver(this, "ResetCharacter");
 		horizontalDirection = direction != Direction.Horizontal?0:1;
 		verticalDirection = direction != Direction.Vertical?0:1;
-		startPos = gameObject.transform.position; 
+		startPos = gameObject.transform.localPosition; 
 		startTime = Time.time; 
 		speed = speed * 3.1415927f * 2;
 		oppositeMult = !opposite?1:-1;

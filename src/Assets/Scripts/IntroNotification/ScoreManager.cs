@@ -387,7 +387,8 @@ public class ScoreManager : MonoBehaviour
 		finalScore = stat1 + stat2 + stat3 + stat4 + stat5 + stat6 + stat7 + stat8;
 		string level = RuntimeServices.op_Addition("Level_",gameManager.currentLevelIndex.ToString());
 		string finalScoreLevel = RuntimeServices.op_Addition(level,"_FinalScore");
-		PlayerPrefs.SetInt(finalScoreLevel,finalScore);
+		if(finalScore > savedScore)
+			PlayerPrefs.SetInt(finalScoreLevel,finalScore);
 		return finalScore;
 	}
 

@@ -30,7 +30,7 @@ public class MainThemeInstantiate : MonoBehaviour {
 			if(currentLevel == 11 || currentLevel == 21){
 				if(mainThemeClone){ 
 					Destroy(mainThemeClone);
-					GameObject clonedInstance = Instantiate(mainThemeInstance, Vector3.zero, Quaternion.identity) as GameObject;
+					mainThemeClone = Instantiate(mainThemeInstance, Vector3.zero, Quaternion.identity) as GameObject;
 				}
 			}
 			if(!mainThemeClone && currentLevel != 0){
@@ -40,7 +40,8 @@ public class MainThemeInstantiate : MonoBehaviour {
 			if(currentLevel == 0 && mainThemeClone)
 				Destroy(mainThemeClone);
 
-			mainThemeClone = GameObject.Find(gameObjectName); 
+			if(!mainThemeClone)
+				mainThemeClone = GameObject.Find(gameObjectName); 
 			
 			if(mainThemeClone) 
 				mainThemeClone.audio.volume = mainThemeVolume;

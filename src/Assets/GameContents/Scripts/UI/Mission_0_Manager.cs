@@ -49,7 +49,7 @@ public class Mission_0_Manager : MonoBehaviour {
 			spriteText.Text=string.Format("{0:00}:{1:00}",txtMinutes,txtSeconds);
 		}
 		
-		if(missionThresholdValue.missionThresholdValue < elapsedTimeSeconds){
+		if(300 - missionThresholdValue.missionThresholdValue < elapsedTimeSeconds){
 			
 			levelHasStarted = false;
 			

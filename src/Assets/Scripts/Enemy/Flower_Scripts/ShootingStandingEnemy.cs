@@ -38,9 +38,10 @@ public class ShootingStandingEnemy : MonoBehaviour
 	
 	public virtual void PlayerIsNear()
 	{
+        bool wasPlayerNear = isPlayerNear;
         isPlayerNear = isPlayerNearScript.isPlayerNear;
 
-        if(isPlayerNear)
+        if(isPlayerNear && !wasPlayerNear)
             InvokeRepeating("Shoot",0.01f,bulletInvokeSpeed);
 	}
 

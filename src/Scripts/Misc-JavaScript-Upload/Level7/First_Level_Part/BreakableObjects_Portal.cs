@@ -68,7 +68,8 @@ public class BreakableObjects_Portal : MonoBehaviour
     public virtual void Break()
     {
         gameManager.activatedTriggers = gameManager.activatedTriggers + 1;
-        StartCoroutine(audioManager.PlaySound(18));
+        if(audioManager)
+            StartCoroutine(audioManager.PlaySound(18));
         Instantiate(particleFX,transform.position,Quaternion.identity);
         gameObject.renderer.enabled = false;
         StartCoroutine(BreakEventSender());

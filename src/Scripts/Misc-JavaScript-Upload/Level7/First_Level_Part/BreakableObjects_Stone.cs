@@ -38,7 +38,8 @@ public class BreakableObjects_Stone : MonoBehaviour
     public virtual void Break()
     {
         gameManager.brokenObjects = gameManager.brokenObjects + 1;
-        StartCoroutine(audioManager.PlaySound(17));
+        if(audioManager)
+            StartCoroutine(audioManager.PlaySound(17));
         Instantiate(particleFX,transform.position,Quaternion.identity);
         Physics.IgnoreCollision(gameObject.collider,characterController);
         gameObject.renderer.enabled = false;
@@ -55,6 +56,7 @@ public class BreakableObjects_Stone : MonoBehaviour
     public virtual void ResetCharacter()
     {
 		gameObject.renderer.enabled = true;
+		Physics.IgnoreCollision(gameObject.collider,characterController,false);
     }
 
     public virtual void Main()

@@ -23,7 +23,8 @@ public class BrokenGround : MonoBehaviour
         {
             gameObject.animation.enabled = true;
             yield return new WaitForSeconds(brokenTimeOffset);
-            Shatter();
+            if(gameObject.animation.enabled)
+                Shatter();
         }
     }
 

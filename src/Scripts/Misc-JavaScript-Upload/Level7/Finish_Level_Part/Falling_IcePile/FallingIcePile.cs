@@ -48,6 +48,7 @@ public class FallingIcePile : MonoBehaviour
         Vector3 tempPos = animatedPart.transform.position;
         animatedPart.transform.position = tempPos = new Vector3(tempPos.x,tempY,tempPos.z);
         canFall = false;
+        StopAllCoroutines();
     }
 
     public virtual void Main()
