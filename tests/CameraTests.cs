@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 14: the camera.
+// The camera.
 public class CameraTests
 {
 	static Transform Rig()

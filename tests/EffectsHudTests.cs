@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 16: effects. Job 17: HUD placement and texts.
+// Effects; HUD placement and texts.
 public class EffectsHudTests
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 13: enemies.
+// Enemies.
 public class EnemyTests
 {
 	[Fact]

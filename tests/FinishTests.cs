@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 7-9: finishing a level in LevelScene's "Level_N" (with FinishScene's missions board), its missions, achievements.
+// Finishing a level in LevelScene's "Level_N" (with FinishScene's missions board), its missions, achievements.
 public class FinishTests
 {
 	GameManager gm;
@@ -45,7 +45,7 @@ public class FinishTests
 	static string Transition(GameObject go) { return ((UIPanel)go.GetComponent(typeof(UIPanel))).lastTransition; }
 	static AudioSource Sound(string name) { return GameObject.Find(name).audio; }
 
-	// Job 7: the finish trigger ends the level once; totals, score, stars, unlocks, star panels, counter, new record.
+	// The finish trigger ends the level once; totals, score, stars, unlocks, star panels, counter, new record.
 	[Fact]
 	public void FinishingALevelSavesTotalsScoresStarsAndShowsTheScore()
 	{
@@ -126,7 +126,7 @@ public class FinishTests
 		Assert.Null(GameObject.Find("NewRecordPanelPoint").transform.Find("NewRecordPanel(Clone)"));
 	}
 
-	// Jobs 7, 15, 19: with sound off and Turkish saved, the stars still come in with their effects, the record in Turkish.
+	// With sound off and Turkish saved, the stars still come in with their effects, the record in Turkish.
 	[Fact]
 	public void FinishingWithSoundOffShowsTheStarsAndTheRecordInTurkish()
 	{
@@ -156,7 +156,7 @@ public class FinishTests
 		return ((SpriteText)panel.Find(name).GetComponent(typeof(SpriteText))).Text;
 	}
 
-	// Job 8: the missions board under ScoreManager's three stars, each mission's count, success and fail icons.
+	// The missions board under ScoreManager's three stars, each mission's count, success and fail icons.
 	[Fact]
 	public void MissionsCountAndShowSuccessOrFail()
 	{
@@ -240,7 +240,7 @@ public class FinishTests
 		Assert.Empty(Host.errors);
 	}
 
-	// Job 9: achievements from the saved totals, every second and at the end of a level; a restart stops the checks.
+	// Achievements from the saved totals, every second and at the end of a level; a restart stops the checks.
 	[Fact]
 	public void AchievementsAreSavedOnceFromTheTotals()
 	{

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 12: level objects and hazards.
+// Level objects and hazards.
 public class HazardTests
 {
 	// a super lean down: a jump, then a swipe down in the air; the runner rolls onto what is below it

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static W;
 
-// Jobs 4, 5, 6, 10 and 15: a level from the example's "Level_N" builder, frames driven, buttons tapped as EZGUI would.
+// A level from the example's "Level_N" builder, frames driven, buttons tapped as EZGUI would.
 public class LevelPlayTests
 {
 	RunnerController runner;
@@ -36,7 +36,7 @@ public class LevelPlayTests
 	void RunUntil(System.Func<bool> done) { for (int i = 0; i < 1000 && !done(); i++) Host.Frame(); Assert.True(done()); }
 
 	[Fact]
-	public void Job4_RunnerStandsRunsJumpsHaltsGlidesAndLeans()
+	public void RunnerStandsRunsJumpsHaltsGlidesAndLeans()
 	{
 		Load("Level_1");
 		Host.Run(1.2f);
@@ -89,7 +89,7 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void Job5_BlueStonesAndMedallionAreCollectedOnceAndComeBackOnReset()
+	public void BlueStonesAndMedallionAreCollectedOnceAndComeBackOnReset()
 	{
 		Load("Level_1");
 		Start();
@@ -134,7 +134,7 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void Job6_DeathsRespawnAtTheLastCheckpointUntilGameOver()
+	public void DeathsRespawnAtTheLastCheckpointUntilGameOver()
 	{
 		Load("Level_1");
 		Start();
@@ -189,7 +189,7 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void Job10_PauseResumeRestartNextLevelAndMainMenu()
+	public void PauseResumeRestartNextLevelAndMainMenu()
 	{
 		Load("Level_1", () =>
 		{
@@ -260,7 +260,7 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void Job15_SoundsAndMainThemeFollowTheMuteSettingsAndLevels()
+	public void SoundsAndMainThemeFollowTheMuteSettingsAndLevels()
 	{
 		Load("Level_1");
 		Assert.Equal(sound.soundFXSource[12], Get<AudioSource>("JumpSound"));
@@ -308,7 +308,7 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void Job4_NoDoubleJumpOrLeanWhereTheLevelForbidsThem()
+	public void NoDoubleJumpOrLeanWhereTheLevelForbidsThem()
 	{
 		Load("Level_2", () => Host.RegisterScene("Level_2", () =>
 		{
@@ -337,7 +337,7 @@ public class LevelPlayTests
 	}
 
 	[Fact]
-	public void Job4_ModeTriggersChangeTheMotion()
+	public void ModeTriggersChangeTheMotion()
 	{
 		Load("Level_1");
 		Start();

@@ -15,7 +15,7 @@ public class MenuTests
 	static string Shown(string panel) { return Get<UIPanel>(panel).lastTransition; }
 	static string Text(string name) { return Get<SpriteText>(name).Text; }
 
-	// Job 18: Awake's layout and world buttons; play -> worlds -> levels and back to the exit question.
+	// Awake's layout and world buttons; play -> worlds -> levels and back to the exit question.
 	[Fact]
 	public void MainMenuStepsThroughWorldsAndBack()
 	{
@@ -63,7 +63,7 @@ public class MenuTests
 		Assert.Equal("Bring In Back", Shown("ExitGamePanel"));
 	}
 
-	// Job 18: options, sound/music mute, social, pages, credits, reset and quit.
+	// Options, sound/music mute, social, pages, credits, reset and quit.
 	[Fact]
 	public void MainMenuOptionsCreditsResetAndQuit()
 	{
@@ -132,7 +132,7 @@ public class MenuTests
 		Assert.True(Host.quitRequested);
 	}
 
-	// Job 19: the saved language shows on waking; the toggle switches it live on the main screen only.
+	// The saved language shows on waking; the toggle switches it live on the main screen only.
 	[Fact]
 	public void LanguageSwitchesOnTheMainScreenOnly()
 	{
@@ -171,7 +171,7 @@ public class MenuTests
 		Assert.Equal("ya da yeni bir başlangıç...", Text("TheEndText"));
 	}
 
-	// Job 20: 30 level buttons with locks, stars and bonus thresholds; a tap loads an unlocked level.
+	// 30 level buttons with locks, stars and bonus thresholds; a tap loads an unlocked level.
 	[Fact]
 	public void LevelSelectShowsLocksStarsAndLoadsALevel()
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 public class MessagingTests
 {
-	// Job 3: a level's GameManager, respawn and runner joined only by NotificationCenter.
+	// A level's GameManager, respawn and runner joined only by NotificationCenter.
 	[Fact]
 	public void CheckpointDeathAndRespawnTravelAsNotifications()
 	{

@@ -4,7 +4,7 @@ using Xunit;
 
 public class StartTests
 {
-	// Job 2: the start plays PreLoading -> Intro -> MainMenu -> Level_1 -> MainMenu and prints the game's own values.
+	// The start plays PreLoading -> Intro -> MainMenu -> Level_1 -> MainMenu and prints the game's own values.
 	[Fact]
 	public void StartPlaysThroughLevelOneAndBack()
 	{

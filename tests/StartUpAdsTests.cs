@@ -4,7 +4,7 @@ using Xunit;
 
 public class StartUpAdsTests
 {
-	// Job 21: PreLoading -> Intro -> MainMenu after 2 s; quality by screen width; the loading screen and a level's theme go.
+	// PreLoading -> Intro -> MainMenu after 2 s; quality by screen width; the loading screen and a level's theme go.
 	[Fact]
 	public void StartUpLoadsIntroThenMainMenu()
 	{
@@ -56,7 +56,7 @@ public class StartUpAdsTests
 		AdMobAndroidManager.interstitialFailedToReceiveAdEvent += e => adMobFailed.Add(Time.time.ToString("0.00"));
 	}
 
-	// Job 22: Ad_Init caches "StartUp" from the second start on, retries three times, then asks AdMob; it and
+	// Ad_Init caches "StartUp" from the second start on, retries three times, then asks AdMob; it and
 	// Chartboost_Spawner keep themselves across loads; Ad_Init leaves 2 s after MainMenu.
 	[Fact]
 	public void AdInitCachesStartUpAdAndRetries()
@@ -92,7 +92,7 @@ public class StartUpAdsTests
 		Assert.Empty(Host.errors);
 	}
 
-	// Job 22: AdManager in the menu caches "QuitGame", retries three times, then AdMob three times; in a level it caches
+	// AdManager in the menu caches "QuitGame", retries three times, then AdMob three times; in a level it caches
 	// "InGame"; with no ad, QuitGame closes the app at once.
 	[Fact]
 	public void AdManagerRetriesCachesAndClosesAppWithoutAd()

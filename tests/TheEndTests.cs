@@ -3,7 +3,7 @@ using Xunit;
 
 public class TheEndTests
 {
-	// Job 23: Level_29's next-level button loads The End ("Level_31"), which turns world 3's theme back up; the runner
+	// Level_29's next-level button loads The End ("Level_31"), which turns world 3's theme back up; the runner
 	// runs by itself, lands, jumps, double-jumps, turns round at both ends and dances at the Idle trigger the second
 	// time it meets it; the camera circles.
 	[Fact]
@@ -62,7 +62,7 @@ public class TheEndTests
 		Assert.Empty(Host.errors);
 	}
 
-	// Job 23: a Stop trigger halts the runner; triggers met against their direction do nothing.
+	// A Stop trigger halts the runner; triggers met against their direction do nothing.
 	[Fact]
 	public void TheEndStopTriggerHaltsOnlyInItsDirection()
 	{

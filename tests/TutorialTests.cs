@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 11: the tutorial pop-up and its texts.
+// The tutorial pop-up and its texts.
 public class TutorialTests
 {
 	static GameObject PopUp(float x)
