@@ -14,8 +14,8 @@ public class Ad_Init : MonoBehaviour
 	public void Awake (){
 		DontDestroyOnLoad(gameObject);
 		Chartboost.CBBinding.init ("YOUR_CHARTBOOST_APP_ID","YOUR_CHARTBOOST_APP_SIGNATURE");
-		string[] strArray = new string[2]{"YOUR_TEST_DEVICE_ID_1","YOUR_TEST_DEVICE_ID_2"};
-        AdMobAndroid.setTestDevices(strArray);
+		string[] testDevices = new string[2]{"YOUR_TEST_DEVICE_ID_1","YOUR_TEST_DEVICE_ID_2"};
+        AdMobAndroid.setTestDevices(testDevices);
         AdMobAndroid.init("YOUR_ADMOB_PUBLISHER_ID");
 	}	 
 	

@@ -234,8 +234,7 @@ public class RunnerController_TheEnd : MonoBehaviour {
 	public virtual bool HitGround(float rayLength, float xOffset, float xDirection){
 		Vector3 rayOri = characterTransform.position + new Vector3(xOffset, 0, 0) * rotationDirection;
 		RaycastHit hit;
-		bool boolHit = Physics.Raycast(rayOri, new Vector3(rotationDirection * xDirection, -1, 0), out hit, rayLength);		
-		return(boolHit);
+		return Physics.Raycast(rayOri, new Vector3(rotationDirection * xDirection, -1, 0), out hit, rayLength);
 	}
 	
 	public virtual void RotateCharacterForward(){
@@ -252,13 +251,11 @@ public class RunnerController_TheEnd : MonoBehaviour {
 		switch(col.tag){
 			case "pullUp":
 				pullUp = true;
-				float temp_x = col.transform.position.x;
 				Vector3 newPosition = characterTransform.position;
-				newPosition.x = temp_x;
+				newPosition.x = col.transform.position.x;
 				characterTransform.position = newPosition;
-				float temp_y = col.transform.position.y;
 				Vector3 newPosition_2 = characterTransform.position;
-				newPosition_2.y = temp_y;
+				newPosition_2.y = col.transform.position.y;
 				characterTransform.position = newPosition_2;
 				yield return new WaitForSeconds( characterAnimation["pullUp"].length / 1.2f);
 				moveVector.x = 0;

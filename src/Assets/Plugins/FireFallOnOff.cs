@@ -22,7 +22,7 @@ public class FireFallOnOff : MonoBehaviour {
 		muteSound = PlayerPrefs.GetInt ("MuteSoundFX", 0) == 0 ? false : true;//check for soundeffectmanager muteSound
 		audioSource = gameObject.GetComponent(typeof(AudioSource))as AudioSource;
 		if (muteSound) Destroy (audioSource);
-		deathTriggerCollider = deathTrigger.collider as Collider;
+		deathTriggerCollider = deathTrigger.collider;
 		fireFallParticle.enableEmission = false;
 		deathTriggerTransform = deathTrigger.transform;
 		deathTriggerColliderYPos = deathTrigger.transform.localPosition.y;

@@ -25,7 +25,7 @@ public class MetalPileThrower : MonoBehaviour
 
     public void Awake()
     {
-        this.muteSound = ((PlayerPrefs.GetInt("MuteSoundFX", 0) != 0)? 1 : 0) != 0;
+        this.muteSound = PlayerPrefs.GetInt("MuteSoundFX", 0) != 0;
         this.audioSource = (AudioSource) base.gameObject.GetComponent(typeof (AudioSource));
         if (this.muteSound)
         {

@@ -9,7 +9,7 @@ public class RandomMotionButterfly : MonoBehaviour
 
     public void Start()
     {
-        this.speed = new Vector3((float) UnityEngine.Random.Range(-1, 2), (float) UnityEngine.Random.Range(-1, 2), (float) UnityEngine.Random.Range(-1, 2));
+        this.speed = new Vector3(UnityEngine.Random.Range(-1, 2), UnityEngine.Random.Range(-1, 2), UnityEngine.Random.Range(-1, 2));
         this.timing = 0f;
     }
 
@@ -26,6 +26,6 @@ public class RandomMotionButterfly : MonoBehaviour
 
     public void ChangeDirection()
     {
-        this.speed = new Vector3((float) UnityEngine.Random.Range(-1, 2), (float) UnityEngine.Random.Range(-1, 2), (float) UnityEngine.Random.Range(-1, 2));
+        this.speed = new Vector3(UnityEngine.Random.Range(-1, 2), UnityEngine.Random.Range(-1, 2), UnityEngine.Random.Range(-1, 2));
     }
 }

@@ -15,7 +15,7 @@ public class SnowBallTrigger : MonoBehaviour
 
     public void Awake()
     {
-        this.muteSound = ((PlayerPrefs.GetInt("MuteSoundFX", 0) != 0)? 1 : 0) != 0;
+        this.muteSound = PlayerPrefs.GetInt("MuteSoundFX", 0) != 0;
         this.audioSource = (AudioSource) this.snowBall.GetComponent(typeof (AudioSource));
         if (this.muteSound)
         {

@@ -680,7 +680,6 @@ public class RunnerController : MonoBehaviour {
     {
         if (character.isGrounded)
         {
-            var groundedPos = characterTransform.position;
             groundedPosition = characterTransform.position;
             runningUpward = false;
             runningDownward = false;
@@ -1049,7 +1048,6 @@ public class RunnerController : MonoBehaviour {
         bool isLeanRayCasting = false;
         var tmpCharacterPos = characterTransform.position;
         RaycastHit hitLean;
-        RaycastHit hitLean2;
 
         bool leanCheck = false;
         bool wallCheckForDown = false;
@@ -1067,9 +1065,7 @@ public class RunnerController : MonoBehaviour {
     {
         var pos = characterTransform.position + new Vector3(xOffset, 0, 0) * rotationDirection;
         RaycastHit groundCheck;
-        bool isHitCheck = false;
-        isHitCheck = Physics.Raycast(pos, new Vector3(rotationDirection * xDirection, -1, 0), out groundCheck, rayLength, maskForColliderDetection);
-        return isHitCheck;
+        return Physics.Raycast(pos, new Vector3(rotationDirection * xDirection, -1, 0), out groundCheck, rayLength, maskForColliderDetection);
     }
     public virtual void FallFromWallToTheGround() //When falling from the jumping wall to the ground.
     {
@@ -1122,8 +1118,7 @@ public class RunnerController : MonoBehaviour {
                 raycastBoolCenter = Physics.Raycast(currentPos, new Vector3(rotationDirection, 0, 0), out hitCenter, 2, maskForColliderDetection);
                 raycastBoolBottom = Physics.Raycast(raycastPosBottom, new Vector3(rotationDirection, 0, 0), out hitBottom, 2, maskForColliderDetection);
 
-                bool returnRaycast = ((raycastBoolTop && raycastBoolBottom) ? true : false);
-                return returnRaycast;
+                return raycastBoolTop && raycastBoolBottom;
             
     }
     public virtual void RaycastWallJumpCheck() // Raycast to check if the character can perform a wall jump
@@ -1158,7 +1153,7 @@ public class RunnerController : MonoBehaviour {
 
     public virtual void SlideDownHorizontalJumping() // The jump process on the rope
     {
-        float ropeJumpHeight = 20f;
+        float ropeJumpVelocityX = 20f;
         float ropeJumpVelocityY = 0;
         if (canJumpHorizontal)
         {
@@ -1173,13 +1168,13 @@ public class RunnerController : MonoBehaviour {
 
             if (positive_y && toLeft && onTheRope)
             {
-                moveVector = new Vector3(-ropeJumpHeight, ropeJumpVelocityY, 0);
+                moveVector = new Vector3(-ropeJumpVelocityX, ropeJumpVelocityY, 0);
                 StartCoroutine(ActionMode(ActionState.VerticalLeftJump));
             }
 
             if (positive_y && toRight && onTheRope)
             {
-                moveVector = new Vector3(ropeJumpHeight, ropeJumpVelocityY, 0);
+                moveVector = new Vector3(ropeJumpVelocityX, ropeJumpVelocityY, 0);
                 StartCoroutine(ActionMode(ActionState.VerticalRightJump));
             }
 
@@ -1228,8 +1223,8 @@ public class RunnerController : MonoBehaviour {
     }
     public virtual void RopeStopping()
     {
-        var velocityUp = character.velocity.x;
-        if (velocityUp == 0)
+        var velocityX = character.velocity.x;
+        if (velocityX == 0)
         {
             ropeStopping = ((tap) ? !ropeStopping : ropeStopping);
         }
@@ -1241,7 +1236,7 @@ public class RunnerController : MonoBehaviour {
             ropeStopping = (((toRight && positive_x) || (toLeft && negative_x) || 
                 (characterMode == ModeState.SLIDEDOWN && negative_y) || (characterMode == ModeState.CLIMBUP && positive_y)) ? !ropeStopping : ropeStopping);
         }
-        else if (!ropeStopping && velocityUp == 0)
+        else if (!ropeStopping && velocityX == 0)
         {
             StartCoroutine(ActionMode(ActionState.VerticalDefault));
         }
@@ -1252,14 +1247,12 @@ public class RunnerController : MonoBehaviour {
         pullUp = true;
         wallCheck = true;
         activateButtons = false;
-        float xPosRealtime = xPos;
         var newPos = characterTransform.position;
-        newPos.x = xPosRealtime;
+        newPos.x = xPos;
         characterTransform.position = newPos;
 
-        float yPosRealtime = yPos;
         var newPosY = characterTransform.position;
-        newPosY.y = yPosRealtime;
+        newPosY.y = yPos;
         characterTransform.position = newPosY;
         yield return new WaitForSeconds(characterAnimation["pullUp"].length / 1.2f);
         moveVector.x = 0;
@@ -1458,9 +1451,8 @@ public class RunnerController : MonoBehaviour {
                 ModeChanger(ModeState.SLIDEDOWN);
                 StartCoroutine(ActionMode(ActionState.VerticalDefault));
                 moveVector.x = 0;
-                float x1 = col.transform.position.x;
                 Vector3 tempPos = characterTransform.position;
-                tempPos.x = x1;
+                tempPos.x = col.transform.position.x;
                 characterTransform.position = tempPos;
                 GroundCheckingSlideDown();
                 break;
@@ -1474,9 +1466,8 @@ public class RunnerController : MonoBehaviour {
                 StartCoroutine(ActionMode(ActionState.VerticalDefault));
                 gravity = 0;
                 moveVector.x = 0;
-                float x2 = col.transform.position.x;
                 Vector3 tempPos2 = characterTransform.position;
-                tempPos2.x = x2;
+                tempPos2.x = col.transform.position.x;
                 characterTransform.position = tempPos2;
                 GroundCheckingClimbUp ();
                 break;
@@ -1511,9 +1502,8 @@ public class RunnerController : MonoBehaviour {
                  if (!isDeath && characterMode != ModeState.DEFAULT)
                  {
                     moveVector.x = 0;
-                    float x = col.transform.position.x;
                     Vector3 tempPos3 = characterTransform.position;
-                    tempPos3.x = x;
+                    tempPos3.x = col.transform.position.x;
                     characterTransform.position = tempPos3;
                     onTheRope = true;
                     StartCoroutine(ActionMode(ActionState.VerticalDefault));
@@ -1525,9 +1515,7 @@ public class RunnerController : MonoBehaviour {
                  }
                  break;
             case "checkPoint":
-                var trans = col.transform;
-                int direction = rotationDirection;
-                var data = new Array (new object[] {trans, direction});
+                var data = new Array (new object[] {col.transform, rotationDirection});
                 NotificationCenter.DefaultCenter().PostNotification(this, "CheckPointReached", data);
                 break;
             case "endOfLevel":

@@ -8,9 +8,7 @@ public class CreditsText_5 : MonoBehaviour {
 		
 		spriteText = (SpriteText)gameObject.GetComponent( typeof(SpriteText));
 		
-		string myText = "";
-		
-		myText = "\n" + "\n" + "\n" + 
+		string myText = "\n" + "\n" + "\n" + 
 				new Color(1,1,0) + "game.studio.example";
 				
 	

@@ -8,9 +8,7 @@ public class CreditsText_6 : MonoBehaviour {
 		
 		spriteText = (SpriteText)gameObject.GetComponent( typeof(SpriteText));
 		
-		string myText = "";
-		
-		myText = 
+		string myText = 
 				new Color(1,1,0) + "game@studio.example";
 				
 	

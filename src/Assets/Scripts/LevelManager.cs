@@ -93,21 +93,19 @@ public class LevelManager : MonoBehaviour {
 
 		
 		
-		UIButton border2=null;
-		GameObject border2Obj = null;
-		border2Obj = Instantiate(border, borderPoint.position, Quaternion.identity) as GameObject;
-		border2Obj.transform.parent = this.transform;
-		border2 =  (UIButton) border2Obj.GetComponent(typeof(UIButton));
+		UIButton borderButton=null;
+		GameObject borderObj = null;
+		borderObj = Instantiate(border, borderPoint.position, Quaternion.identity) as GameObject;
+		borderObj.transform.parent = this.transform;
+		borderButton =  (UIButton) borderObj.GetComponent(typeof(UIButton));
 		
 		
 		if( ( levelNum == 10 && !CheckLevelSave(10) ) || ( levelNum == 20 && !CheckLevelSave(20) ) || ( levelNum == 30 && !CheckLevelSave(30) ))
 		{
-			UIButton lockedBordButton = null;
 			GameObject lockedBordObj = null;
 			
 			lockedBordObj = Instantiate(lockedBorder, borderPoint.position, Quaternion.identity) as GameObject;
 			lockedBordObj.transform.parent = this.transform;
-			lockedBordButton =  (UIButton) lockedBordObj.GetComponent(typeof(UIButton));
 			SpriteText unlockCounter = (SpriteText)lockedBordObj.transform.Find("LockedLevelNumber").gameObject.GetComponent(typeof(SpriteText));
 			
 			if( levelNum ==10 )
@@ -149,14 +147,14 @@ public class LevelManager : MonoBehaviour {
 			star1Obj.transform.parent = this.transform;
 			star2Obj = Instantiate ( star, star_2_Point.position,Quaternion.identity) as GameObject;
 			star2Obj.transform.parent = this.transform;
-			GameObject star3Obj2 = Instantiate ( star, star_3_Point.position,Quaternion.identity) as GameObject;
-			star3Obj2.transform.parent = this.transform;
+			GameObject star3Obj = Instantiate ( star, star_3_Point.position,Quaternion.identity) as GameObject;
+			star3Obj.transform.parent = this.transform;
 		}
 		
 		if( levelNum == 1 || hasLevelUnlocked)
 		{
-			border2.SetColor( new Color(1,1,1,1));
-			levelNo.SetColor( new Color(1,1,1,1));
+			borderButton.SetColor( Color.white);
+			levelNo.SetColor( Color.white);
 		}
 		
 	}
@@ -164,16 +162,16 @@ public class LevelManager : MonoBehaviour {
 	
 	public bool CheckLevelSave(int levelNumber)
 	{
-		string a = "Level_" + levelNumber.ToString();
-		string b = a + "Unlock";
-		return PlayerPrefs.HasKey(b);		
+		string levelString = "Level_" + levelNumber.ToString();
+		string unlockKey = levelString + "Unlock";
+		return PlayerPrefs.HasKey(unlockKey);		
 	}
 
-	public bool CheckStarSave(int levelNumber, int starName)
+	public bool CheckStarSave(int levelNumber, int starNumber)
 	{
-		string a = "Level_" + levelNumber.ToString();
-		string b = a + "_Star_"+starName.ToString();
-		return PlayerPrefs.HasKey(b);
+		string levelString = "Level_" + levelNumber.ToString();
+		string starKey = levelString + "_Star_"+starNumber.ToString();
+		return PlayerPrefs.HasKey(starKey);
 
 	}
 

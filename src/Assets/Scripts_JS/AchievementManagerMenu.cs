@@ -8,7 +8,7 @@ public class AchievementManagerMenu : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		readAllCreditsInfo = ((!PlayerPrefs.HasKey("ReadAllCreditsInfo")) ? 0 : 1) != 0;
+		readAllCreditsInfo = PlayerPrefs.HasKey("ReadAllCreditsInfo");
 	}
 
 	public virtual void ReadAllCreditsInfo()

@@ -12,7 +12,7 @@ public class AudioManager : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		muteSound = ((PlayerPrefs.GetInt("MuteSoundFX", 0) != 0) ? 1 : 0) != 0;
+		muteSound = PlayerPrefs.GetInt("MuteSoundFX", 0) != 0;
 		if (!muteSound)
 		{
 			for (int j = 0; j < soundFX.Length; j++)

@@ -13,8 +13,8 @@ public class AudioManagerMenu : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		muteSound = ((PlayerPrefs.GetInt("MuteSoundFX", 0) != 0) ? 1 : 0) != 0;
-		muteMusic = ((PlayerPrefs.GetInt("MuteMusic", 0) != 0) ? 1 : 0) != 0;
+		muteSound = PlayerPrefs.GetInt("MuteSoundFX", 0) != 0;
+		muteMusic = PlayerPrefs.GetInt("MuteMusic", 0) != 0;
 		for (int i = 0; i < soundFX.Length; i++)
 		{
 			GameObject soundObject = Instantiate(soundFX[i], Vector3.zero, Quaternion.identity) as GameObject;
@@ -42,8 +42,7 @@ public class AudioManagerMenu : MonoBehaviour
 	{
 		muteMusic = !muteMusic;
 		menuMusicSource.mute = muteMusic;
-		int value = default(int);
-		value = ((!muteMusic) ? 0 : 1);
+		int value = ((!muteMusic) ? 0 : 1);
 		PlayerPrefs.SetInt("MuteMusic", value);
 	}
 

@@ -103,9 +103,9 @@ public class GameManager : MonoBehaviour
 		activatedTriggers = 0;
 	}
 	
-	public virtual void InstantiateGO (GameObject instantiatedCharacter)
+	public virtual void InstantiateGO (GameObject prefab)
 	{
-		Instantiate(instantiatedCharacter,spawnPoint.position,Quaternion.identity);
+		Instantiate(prefab,spawnPoint.position,Quaternion.identity);
 	}
 	
 	public virtual void CharacterIsDeath()

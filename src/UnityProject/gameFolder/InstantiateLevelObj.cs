@@ -133,10 +133,9 @@ public class InstantiateLevelObj : MonoBehaviour
 	{
 		string levelName = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level_",levelNumber),"Unlock");
 		int isUnlocked = PlayerPrefs.GetInt(levelName,0);		
-		Collider panelCollider = null;
 		float TempYOffset = mainMenuCamera.position.y + yOffset;
 		
-		GameObject thisLevelButton = (GameObject)Instantiate(levelObj,new Vector3(xOffset,TempYOffset,zOffset ),Quaternion.identity) as GameObject;
+		GameObject thisLevelButton = Instantiate(levelObj,new Vector3(xOffset,TempYOffset,zOffset ),Quaternion.identity) as GameObject;
 
 		thisLevelButton.name = RuntimeServices.op_Addition("Level_",levelNumber.ToString());	
 		
@@ -150,8 +149,6 @@ public class InstantiateLevelObj : MonoBehaviour
 		
 		
 		levelManager = (LevelManager)thisLevelButton.GetComponent(typeof(LevelManager));
-		
-		panelCollider = thisLevelButton.collider;
 		
 		levelManager.levelNum = levelNumber;
 		

@@ -23,9 +23,8 @@ public class CharacterFX : MonoBehaviour
 		runnerController = (RunnerController)gameObject.GetComponent(typeof(RunnerController));
 		characterController = (CharacterController)gameObject.GetComponent(typeof(CharacterController));
 		gameManager = (GameManager)GameObject.FindGameObjectWithTag("gameManager").GetComponent(typeof(GameManager));
-		float num = 0.2f;
-		Vector3 vector = new Vector3(0f, characterController.height / 2f - num, 0f);
-		GameObject dustObject = UnityEngine.Object.Instantiate(dustParticleObj, transform.position - vector, Quaternion.identity) as GameObject;
+		Vector3 dustOffset = new Vector3(0f, characterController.height / 2f - 0.2f, 0f);
+		GameObject dustObject = UnityEngine.Object.Instantiate(dustParticleObj, transform.position - dustOffset, Quaternion.identity) as GameObject;
 		dustObject.transform.parent = transform;
 		dustParticleFX = (ParticleSystem)dustObject.GetComponent(typeof(ParticleSystem));
 		int currentLevelIndex = gameManager.currentLevelIndex;

@@ -59,15 +59,13 @@ public class CharacterReSpawn : MonoBehaviour
 		{
 			obj = RuntimeServices.Coerce(obj, typeof(Transform));
 		}
-		Transform transform = (Transform)obj;
-		spawnPoint = transform;
+		spawnPoint = (Transform)obj;
 		spawnRotationDirection = RuntimeServices.UnboxInt32(array[1]);
 	}
 
 	public virtual void Respawn()
 	{
-		int num = spawnRotationDirection;
-		UnityScript.Lang.Array array = new UnityScript.Lang.Array(new object[] { num, num });
+		UnityScript.Lang.Array array = new UnityScript.Lang.Array(new object[] { spawnRotationDirection, spawnRotationDirection });
 		transform.position = spawnPoint.position;
 		NotificationCenter.DefaultCenter().PostNotification(this, "ResetCharacter", array);
 	}

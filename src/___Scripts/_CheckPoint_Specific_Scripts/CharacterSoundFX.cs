@@ -10,7 +10,7 @@ public class CharacterSoundFX : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		if ((bool)GameObject.Find("_AudioManager"))
+		if (GameObject.Find("_AudioManager"))
 		{
 			audioManager = (AudioManager)GameObject.Find("_AudioManager").GetComponent(typeof(AudioManager));
 		}
@@ -23,7 +23,7 @@ public class CharacterSoundFX : MonoBehaviour
 
 	public virtual void FootStepSound()
 	{
-		if ((bool)audioManager)
+		if (audioManager)
 		{
 			if (characterController.isGrounded)
 			{

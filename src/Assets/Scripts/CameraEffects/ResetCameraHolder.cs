@@ -28,8 +28,7 @@ public class ResetCameraHolder : MonoBehaviour {
 		UnityScript.Lang.Array tempArray = new UnityScript.Lang.Array();
 		tempArray = (UnityScript.Lang.Array)note.data;
 		
-		Transform tempCheckpoint = tempArray[0] as Transform;
-		spawnPoint = tempCheckpoint;
+		spawnPoint = tempArray[0] as Transform;
 	}
 	
 	void GameOver (){

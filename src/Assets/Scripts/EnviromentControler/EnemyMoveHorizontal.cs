@@ -23,7 +23,7 @@ public class EnemyMoveHorizontal : MonoBehaviour {
 		verticalDirection = direction != Direction.Vertical?0:1;
 		startPos = gameObject.transform.localPosition; 
 		startTime = Time.time; 
-		speed = speed * 3.1415927f * 2;
+		speed = speed * Mathf.PI * 2;
 		oppositeMult = !opposite?1:-1;
 		distanceCheck = gameObject.GetComponent(typeof(DistanceCheck)) as DistanceCheck;
 	}
@@ -33,8 +33,8 @@ public class EnemyMoveHorizontal : MonoBehaviour {
 		if(isNear){
 			currentTime = startTime - Time.time;
 			float moveAmount = Mathf.Sin (oppositeMult * (currentTime + timeOffset) * speed) * moveOffset;
-			Vector3 direction = new Vector3(horizontalDirection,verticalDirection,0);
-			gameObject.transform.localPosition = startPos + direction * moveAmount;
+			Vector3 moveDirection = new Vector3(horizontalDirection,verticalDirection,0);
+			gameObject.transform.localPosition = startPos + moveDirection * moveAmount;
 		}
 	}
 

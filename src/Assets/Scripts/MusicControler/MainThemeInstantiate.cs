@@ -21,20 +21,20 @@ public class MainThemeInstantiate : MonoBehaviour {
 
 		if(!muteMusic){
 			gameManager = GameObject.FindGameObjectWithTag("gameManager").GetComponent(typeof (GameManager)) as GameManager;
-			GameObject mainThemeInstance = null; 
-			mainThemeInstance = Resources.Load("Audio/MainThemeAudioSource") as GameObject; 
+			GameObject mainThemePrefab = null; 
+			mainThemePrefab = Resources.Load("Audio/MainThemeAudioSource") as GameObject; 
 			int currentLevel = gameManager.currentLevelIndex;
-			string gameObjectName = mainThemeInstance.name + "(Clone)";
+			string gameObjectName = mainThemePrefab.name + "(Clone)";
 			mainThemeClone = GameObject.Find(gameObjectName); 
 
 			if(currentLevel == 11 || currentLevel == 21){
 				if(mainThemeClone){ 
 					Destroy(mainThemeClone);
-					mainThemeClone = Instantiate(mainThemeInstance, Vector3.zero, Quaternion.identity) as GameObject;
+					mainThemeClone = Instantiate(mainThemePrefab, Vector3.zero, Quaternion.identity) as GameObject;
 				}
 			}
 			if(!mainThemeClone && currentLevel != 0){
-				GameObject clonedInstance = Instantiate (mainThemeInstance, Vector3.zero, Quaternion.identity) as GameObject;
+				Instantiate (mainThemePrefab, Vector3.zero, Quaternion.identity);
 			}
 
 			if(currentLevel == 0 && mainThemeClone)

@@ -4,7 +4,7 @@ using UnityEngine;
 public class MainThemeInstantiate_MainMenu : MonoBehaviour {
 	
 	private AudioClip audioClip;
-	private GameManager_MainMenu theEndManager;
+	private GameManager_MainMenu mainMenuManager;
 	
 	private GameObject mainThemeClone;
 
@@ -14,11 +14,11 @@ public class MainThemeInstantiate_MainMenu : MonoBehaviour {
 		int muteMusic_int = PlayerPrefs.GetInt("MuteMusic", 0);
 		bool muteMusic = muteMusic_int != 1? false : true;
 		if(!muteMusic){
-			theEndManager = GameObject.Find("_GameManager_MainMenu").GetComponent(typeof (GameManager_MainMenu)) as GameManager_MainMenu;
-			GameObject mainThemeInstance = null; 
-			mainThemeInstance = Resources.Load("Audio/MainThemeAudioSource") as GameObject; 
-			int currentLevel = theEndManager.currentLevelIndex;
-			string gameObjectName = mainThemeInstance.name + "(Clone)";
+			mainMenuManager = GameObject.Find("_GameManager_MainMenu").GetComponent(typeof (GameManager_MainMenu)) as GameManager_MainMenu;
+			GameObject mainThemePrefab = null; 
+			mainThemePrefab = Resources.Load("Audio/MainThemeAudioSource") as GameObject; 
+			int currentLevel = mainMenuManager.currentLevelIndex;
+			string gameObjectName = mainThemePrefab.name + "(Clone)";
 			mainThemeClone = GameObject.Find(gameObjectName); 
 
 			if(currentLevel == 0 && mainThemeClone)

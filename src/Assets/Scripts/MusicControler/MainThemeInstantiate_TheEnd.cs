@@ -15,10 +15,10 @@ public class MainThemeInstantiate_TheEnd : MonoBehaviour {
 		bool muteMusic = muteMusic_int != 1? false : true;
 		if(!muteMusic){
 			theEndManager = GameObject.Find("_TheEndManager").GetComponent(typeof (TheEndManager)) as TheEndManager;
-			GameObject mainThemeInstance = null; 
-			mainThemeInstance = Resources.Load("Audio/MainThemeAudioSource") as GameObject; 
+			GameObject mainThemePrefab = null; 
+			mainThemePrefab = Resources.Load("Audio/MainThemeAudioSource") as GameObject; 
 			int currentLevel = theEndManager.currentLevelIndex;
-			string gameObjectName = mainThemeInstance.name + "(Clone)";
+			string gameObjectName = mainThemePrefab.name + "(Clone)";
 			mainThemeClone = GameObject.Find(gameObjectName); 
 
 			if(currentLevel == 0 && mainThemeClone)

@@ -13,9 +13,7 @@ public class CameraHover : MonoBehaviour {
 	
 	void Update () {
 		if(cameraFollow.smoothHover){
-			float timeDifference; 
-			timeDifference = cameraFollow.hoverTime;  
-			float time = Time.time - timeDifference;
+			float time = Time.time - cameraFollow.hoverTime;
 			camTransform.localPosition = new Vector3(Mathf.Sin(time/2),Mathf.Cos(time/2) -1, 0);  
 		}
 	}

@@ -21,9 +21,9 @@ public class FlappingWings : MonoBehaviour
     {
         if (visible)
         {
-            float newZAngle = oppositeMult * Mathf.PingPong(Time.time * speed, maxAngle);
+            float newXAngle = oppositeMult * Mathf.PingPong(Time.time * speed, maxAngle);
             Vector3 rot = transform.localEulerAngles;
-            rot.x = newZAngle;
+            rot.x = newXAngle;
             transform.localEulerAngles = rot;
         }
     }

@@ -17,7 +17,7 @@ public class ShowPassedTime : MonoBehaviour
 
 	public virtual void OnDisable()
 	{
-		if ((bool)gui)
+		if (gui)
 		{
 			UnityEngine.Object.DestroyImmediate(gui.gameObject);
 		}
@@ -29,10 +29,10 @@ public class ShowPassedTime : MonoBehaviour
 		{
 			if (!gui)
 			{
-				GameObject gameObject = new GameObject("FPS Display", typeof(GUIText));
-				gameObject.hideFlags = HideFlags.HideAndDontSave;
-				gameObject.transform.position = new Vector3(0f, 0f, 0f);
-				gui = gameObject.guiText;
+				GameObject go = new GameObject("FPS Display", typeof(GUIText));
+				go.hideFlags = HideFlags.HideAndDontSave;
+				go.transform.position = new Vector3(0f, 0f, 0f);
+				gui = go.guiText;
 				gui.pixelOffset = new Vector2(5f, Screen.height);
 			}
 			gui.text = Time.time.ToString("f2");

@@ -21,7 +21,7 @@ public class ShowSoulShard : MonoBehaviour
 
 	public virtual void OnDisable()
 	{
-		if ((bool)gui)
+		if (gui)
 		{
 			UnityEngine.Object.DestroyImmediate(gui.gameObject);
 		}
@@ -31,10 +31,10 @@ public class ShowSoulShard : MonoBehaviour
 	{
 		if (!gui)
 		{
-			GameObject gameObject = new GameObject("FPS Display", typeof(GUIText));
-			gameObject.hideFlags = HideFlags.HideAndDontSave;
-			gameObject.transform.position = new Vector3(0f, 0f, 0f);
-			gui = gameObject.guiText;
+			GameObject go = new GameObject("FPS Display", typeof(GUIText));
+			go.hideFlags = HideFlags.HideAndDontSave;
+			go.transform.position = new Vector3(0f, 0f, 0f);
+			gui = go.guiText;
 			gui.pixelOffset = new Vector2(5f, 25f);
 		}
 		gui.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("collcted", gameManager.collectedSoulShard.ToString()), "      "), "total"), gameManager.totalCollectedSoulShard.ToString());

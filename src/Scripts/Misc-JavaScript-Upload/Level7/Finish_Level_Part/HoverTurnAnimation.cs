@@ -10,7 +10,7 @@ public class HoverTurnAnimation : MonoBehaviour
 
     float turnOffset;
 
-    float hoverSpeed;
+    float hoverHeight;
 
     float hoverOffset;
 
@@ -21,7 +21,7 @@ public class HoverTurnAnimation : MonoBehaviour
     public HoverTurnAnimation()
     {
         turnSpeed = 125f;
-        hoverSpeed = 0.25f;
+        hoverHeight = 0.25f;
     }
     public virtual void Awake()
     {
@@ -40,8 +40,8 @@ public class HoverTurnAnimation : MonoBehaviour
     {
         if(canTurn)
         {
-            trans.eulerAngles = (new Vector3(0,turnOffset,0)) + (new Vector3(0,Time.time * 125,0));
-            float tempY = startYPosition + (Mathf.Sin((Time.time * 2) + (hoverOffset)) * hoverSpeed) + 0.25f;
+            trans.eulerAngles = (new Vector3(0,turnOffset,0)) + (new Vector3(0,Time.time * turnSpeed,0));
+            float tempY = startYPosition + (Mathf.Sin((Time.time * 2) + (hoverOffset)) * hoverHeight) + 0.25f;
             Vector3 tempPos = trans.position;
             trans.position = tempPos = new Vector3(tempPos.x,tempY,tempPos.z);
         }

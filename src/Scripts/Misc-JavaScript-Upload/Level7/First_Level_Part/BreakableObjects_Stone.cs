@@ -29,9 +29,9 @@ public class BreakableObjects_Stone : MonoBehaviour
 
     public virtual void SuperHit(Notification note)
     {
-        GameObject RAYBOB = null;
-        RAYBOB = note.data as GameObject;
-        if(gameObject == RAYBOB)
+        GameObject breakObject = null;
+        breakObject = note.data as GameObject;
+        if(gameObject == breakObject)
             Break();
     }
 
