@@ -30,8 +30,8 @@ public class ShowFpsEZGUI : MonoBehaviour
 	{
 		lastInterval = Time.realtimeSinceStartup;
 		frames = 0;
-		Vector3 vector = guiCam.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height, safeZPosition));
-		goTransform.position = vector;
+		Vector3 topCenter = guiCam.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height, safeZPosition));
+		goTransform.position = topCenter;
 	}
 
 	public virtual void Update()
@@ -40,8 +40,8 @@ public class ShowFpsEZGUI : MonoBehaviour
 		float realtimeSinceStartup = Time.realtimeSinceStartup;
 		if (!(realtimeSinceStartup <= lastInterval + updateInterval))
 		{
-			float num = (float)((double)frames / ((double)realtimeSinceStartup - lastInterval));
-			spriteText.Text = num.ToString("f1");
+			float fps = (float)((double)frames / ((double)realtimeSinceStartup - lastInterval));
+			spriteText.Text = fps.ToString("f1");
 			frames = 0;
 			lastInterval = realtimeSinceStartup;
 		}

@@ -158,8 +158,8 @@ public class ButtonPanelManager : MonoBehaviour
         
         //use sunshine instead of white glow as reference point
         float lcXPos = -4;
-        float lcYPos = 2;
-        Vector3 lightPos = playButtonGlobal.transform.position + new Vector3(lcXPos, 0, lcYPos);
+        float lcZPos = 2;
+        Vector3 lightPos = playButtonGlobal.transform.position + new Vector3(lcXPos, 0, lcZPos);
         instantiatedSunShine = (GameObject)Instantiate(playButtonSunShine, lightPos, Quaternion.identity);
         
         //make sunshine and playButton child of new panel
@@ -256,8 +256,7 @@ public class ButtonPanelManager : MonoBehaviour
         if(!onLoadLevel){
             onLoadLevel = true;
             NotificationCenter.DefaultCenter().PostNotification(this,"RestartLevel");
-            string tempLevelName = Application.loadedLevelName;
-            StartCoroutine(LoadLevel(tempLevelName, 1));
+            StartCoroutine(LoadLevel(Application.loadedLevelName, 1));
 		}
     }
     
@@ -287,8 +286,7 @@ public class ButtonPanelManager : MonoBehaviour
         if(!onLoadLevel){
             onLoadLevel = true;
             NotificationCenter.DefaultCenter().PostNotification(this,"LoadMainMenu");
-            string tempLevelName = "MainMenu";
-            StartCoroutine(LoadLevel(tempLevelName, 1));
+            StartCoroutine(LoadLevel("MainMenu", 1));
 		}
     }
     

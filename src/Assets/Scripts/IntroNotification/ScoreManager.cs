@@ -46,7 +46,7 @@ public class ScoreManager : MonoBehaviour
 	private int savedScore;
 	private string language;
 	private bool counterStart;
-	private float outputRate;
+	private float elapsedCountTime;
 	private float scoreAddRate;
 	private int scoreToInt;
 	private float animationTime;
@@ -78,21 +78,21 @@ public class ScoreManager : MonoBehaviour
 		string level = RuntimeServices.op_Addition("Level_",gameManager.currentLevelIndex.ToString());
 		string lastFinalScore = RuntimeServices.op_Addition(level,"_FinalScore");
 		savedScore = PlayerPrefs.GetInt(lastFinalScore,0);
-		string star_1_getCondition = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level_",(object)gameManager.currentLevelIndex),"_Star_1");
-		string star_2_getCondition = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level_",(object)gameManager.currentLevelIndex),"_Star_2");
-		string star_3_getCondition = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level_",(object)gameManager.currentLevelIndex),"_Star_3");
+		string star_1_getCondition = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level_",gameManager.currentLevelIndex),"_Star_1");
+		string star_2_getCondition = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level_",gameManager.currentLevelIndex),"_Star_2");
+		string star_3_getCondition = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level_",gameManager.currentLevelIndex),"_Star_3");
 		star_1_exist = PlayerPrefs.GetInt(star_1_getCondition);
 		star_2_exist = PlayerPrefs.GetInt(star_2_getCondition);
 		star_3_exist = PlayerPrefs.GetInt(star_3_getCondition);
-		if(star_1_exist == (int)1)
+		if(star_1_exist == 1)
 		{
 			star_1_Weight += successWeight;
 		}
-		if(star_2_exist == (int)1)
+		if(star_2_exist == 1)
 		{
 			star_2_Weight += successWeight;
 		}
-		if(star_3_exist == (int)1)
+		if(star_3_exist == 1)
 		{
 			star_3_Weight += successWeight;
 		}
@@ -102,7 +102,7 @@ public class ScoreManager : MonoBehaviour
 	{
 		if(!audioManager.muteSound)
 		{
-			counterSFX = audioManager.soundFXSource[(int)7];
+			counterSFX = audioManager.soundFXSource[7];
 		}
 	}
 
@@ -110,7 +110,7 @@ public class ScoreManager : MonoBehaviour
 	{
 		if(counterStart)
 		{
-			if(outputRate >= animationTime)
+			if(elapsedCountTime >= animationTime)
 			{
 				if(!canCallButtonPanel)
 				{
@@ -131,7 +131,7 @@ public class ScoreManager : MonoBehaviour
 			{
 				if(!Input.GetMouseButtonDown(0))
 				{
-					outputRate += Time.deltaTime;
+					elapsedCountTime += Time.deltaTime;
 					if(!audioManager.muteSound)
 					{
 						counterSFX.pitch += Time.deltaTime * 0.2f;
@@ -139,11 +139,11 @@ public class ScoreManager : MonoBehaviour
 				}
 				else
 				{
-					outputRate = animationTime;
+					elapsedCountTime = animationTime;
 					spriteText.Text = finalScore.ToString();
 				}
 				scoreAddRate = finalScore / animationTime;
-				scoreToInt = Mathf.FloorToInt(scoreAddRate * outputRate);
+				scoreToInt = Mathf.FloorToInt(scoreAddRate * elapsedCountTime);
 				spriteText.Text = Mathf.Clamp(scoreToInt,0,finalScore).ToString();
 			}
 		}
@@ -195,14 +195,14 @@ public class ScoreManager : MonoBehaviour
 
 	public virtual IEnumerator SetSpriteTextEN(int currentMission,SpriteText currentStarText,string textPrimary,int thresholdValue,string textSecondary)
 	{
-		yield return (Coroutine)null;
-		if(currentMission == (int)1 || currentMission == (int)2 || currentMission == (int)6 || currentMission == (int)7)
+		yield return null;
+		if(currentMission == 1 || currentMission == 2 || currentMission == 6 || currentMission == 7)
 		{
 			currentStarText.Text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(textPrimary,thresholdValue.ToString()),textSecondary);
 		}
 		else
 		{
-			if(currentMission == (int)0)
+			if(currentMission == 0)
 			{
 				int seconds = 300 - thresholdValue;
 				int txtSeconds = seconds % 60;
@@ -218,14 +218,14 @@ public class ScoreManager : MonoBehaviour
 
 	public virtual IEnumerator SetSpriteTextTR(int currentMission,SpriteText currentStarText,int thresholdValue,string textSecondary)
 	{
-		yield return (Coroutine)null;
-		if(currentMission == (int)1 || currentMission == (int)2 || currentMission == (int)6 || currentMission == (int)7)
+		yield return null;
+		if(currentMission == 1 || currentMission == 2 || currentMission == 6 || currentMission == 7)
 		{
 			currentStarText.Text = RuntimeServices.op_Addition(thresholdValue.ToString(),textSecondary);
 		}
 		else
 		{
-			if(currentMission == (int)0)
+			if(currentMission == 0)
 			{
 				int seconds = 300 - thresholdValue;
 				int txtSeconds = seconds % 60;
@@ -243,21 +243,21 @@ public class ScoreManager : MonoBehaviour
 	{
 		yield return typeof(WaitForEndOfFrame);
 		CalculateFinalScore();
-		missionArray[(int)0] = (int)gameManager.timeSinceLevelStartRewind;
-		missionArray[(int)1] = gameManager.totalCollectedSoulShard;
-		missionArray[(int)2] = gameManager.totalCollectedMedallion;
-		missionArray[(int)3] = gameManager.spiritCount;
-		missionArray[(int)4] = gameManager.reachFinish;
-		missionArray[(int)5] = gameManager.dontStopTillFinish;
-		missionArray[(int)6] = gameManager.brokenObjects;
-		missionArray[(int)7] = gameManager.activatedTriggers;
+		missionArray[0] = (int)gameManager.timeSinceLevelStartRewind;
+		missionArray[1] = gameManager.totalCollectedSoulShard;
+		missionArray[2] = gameManager.totalCollectedMedallion;
+		missionArray[3] = gameManager.spiritCount;
+		missionArray[4] = gameManager.reachFinish;
+		missionArray[5] = gameManager.dontStopTillFinish;
+		missionArray[6] = gameManager.brokenObjects;
+		missionArray[7] = gameManager.activatedTriggers;
 		star_1_AssignedMission = missionArray[(int)star_1];
 		star_2_AssignedMission = missionArray[(int)star_2];
 		star_3_AssignedMission = missionArray[(int)star_3];
 		if(star_1_AssignedMission >= star_1_Threshold)
 		{
 			buttonPanelManager.star_1_Complete = true;
-			if(star_1_exist != (int)1)
+			if(star_1_exist != 1)
 			{
 				star_1_Weight += successWeight;
 				gameManager.totalStarCount++;
@@ -266,7 +266,7 @@ public class ScoreManager : MonoBehaviour
 		if(star_2_AssignedMission >= star_2_Threshold)
 		{
 			buttonPanelManager.star_2_Complete = true;
-			if(star_2_exist != (int)1)
+			if(star_2_exist != 1)
 			{
 				star_2_Weight += successWeight;
 				gameManager.totalStarCount++;
@@ -275,14 +275,14 @@ public class ScoreManager : MonoBehaviour
 		if(star_3_AssignedMission >= star_3_Threshold)
 		{
 			buttonPanelManager.star_3_Complete = true;
-			if(star_3_exist != (int)1)
+			if(star_3_exist != 1)
 			{
 				star_3_Weight += successWeight;
 				gameManager.totalStarCount++;
 			}
 		}
 		PlayerPrefs.SetInt("TotalStarCount",gameManager.totalStarCount);
-		if(star_3_exist != (int)1)
+		if(star_3_exist != 1)
 		{
 			if(star_3_Weight > star_2_Weight && star_3_Weight > star_1_Weight)
 			{
@@ -312,7 +312,7 @@ public class ScoreManager : MonoBehaviour
 				}
 			}
 		}
-		if(star_2_exist != (int)1 && star_2_Weight > star_1_Weight && star_1_Weight > star_3_Weight)
+		if(star_2_exist != 1 && star_2_Weight > star_1_Weight && star_1_Weight > star_3_Weight)
 		{
 			Vector3 old_star_2_Pos = star_2_Point.position;
 			star_2_Point.position = star_1_Point.position;
@@ -326,7 +326,7 @@ public class ScoreManager : MonoBehaviour
 		int level_10_unlockStarCount = 25;
 		int level_20_unlockStarCount = 50;
 		int level_30_unlockStarCount = 75;
-		if(currentLevelIndex == (int)9 || currentLevelIndex == (int)19 || currentLevelIndex == (int)29)
+		if(currentLevelIndex == 9 || currentLevelIndex == 19 || currentLevelIndex == 29)
 		{
 
 			PlayerPrefs.SetInt(unlockFollowingLevel,1);
@@ -368,22 +368,22 @@ public class ScoreManager : MonoBehaviour
 
 	public virtual float CalculateFinalScore()
 	{
-		int statIndex1 = 10;
-		int statIndex2 = 10;
-		int statIndex3 = 1000;
-		int statIndex4 = 1000;
-		int statIndex5 = 1000;
-		int statIndex6 = 2000;
-		int statIndex7 = 1000;
-		int statIndex8 = 1000;
-		int stat1 = Mathf.CeilToInt(gameManager.timeSinceLevelStartRewind) * statIndex1;
-		int stat2 = gameManager.totalCollectedSoulShard * statIndex2;
-		int stat3 = gameManager.totalCollectedMedallion * statIndex3;
-		int stat4 = gameManager.spiritCount * statIndex4;
-		int stat5 = gameManager.reachFinish * statIndex5;
-		int stat6 = gameManager.dontStopTillFinish * statIndex6;
-		int stat7 = Mathf.Min(gameManager.brokenObjects,4) * statIndex7;
-		int stat8 = Mathf.Min(gameManager.activatedTriggers,4) * statIndex8;
+		int statMultiplier1 = 10;
+		int statMultiplier2 = 10;
+		int statMultiplier3 = 1000;
+		int statMultiplier4 = 1000;
+		int statMultiplier5 = 1000;
+		int statMultiplier6 = 2000;
+		int statMultiplier7 = 1000;
+		int statMultiplier8 = 1000;
+		int stat1 = Mathf.CeilToInt(gameManager.timeSinceLevelStartRewind) * statMultiplier1;
+		int stat2 = gameManager.totalCollectedSoulShard * statMultiplier2;
+		int stat3 = gameManager.totalCollectedMedallion * statMultiplier3;
+		int stat4 = gameManager.spiritCount * statMultiplier4;
+		int stat5 = gameManager.reachFinish * statMultiplier5;
+		int stat6 = gameManager.dontStopTillFinish * statMultiplier6;
+		int stat7 = Mathf.Min(gameManager.brokenObjects,4) * statMultiplier7;
+		int stat8 = Mathf.Min(gameManager.activatedTriggers,4) * statMultiplier8;
 		finalScore = stat1 + stat2 + stat3 + stat4 + stat5 + stat6 + stat7 + stat8;
 		string level = RuntimeServices.op_Addition("Level_",gameManager.currentLevelIndex.ToString());
 		string finalScoreLevel = RuntimeServices.op_Addition(level,"_FinalScore");

@@ -166,7 +166,6 @@ public partial class MenuManager : UnityEngine.MonoBehaviour
 		UnityEngine.Vector3 button_vector3;
 		UnityEngine.Vector3 logoPanelVector3;
 		UnityEngine.Vector3 leftCornerVector3;
-		UnityEngine.Vector3 trEnPanelVector3;
 		UnityEngine.Vector3 optionsPanelVector3;
 		UnityEngine.Vector3 socialPanelVector3;
 		UnityEngine.Vector3 rightCornerVector3;
@@ -239,10 +238,10 @@ public partial class MenuManager : UnityEngine.MonoBehaviour
 			((UIButton) world_3_Button.GetComponent(typeof(UIButton))).soundOnClick = FindAudioSource("ButtonClickError");
 		#endregion
 		
-		UnityEngine.GameObject logoPanelGameObj = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(logoPanelObj, logoPanelVector3, UnityEngine.Quaternion.identity) as UnityEngine.GameObject;
+		UnityEngine.GameObject logoPanelGameObj = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(logoPanelObj, logoPanelVector3, UnityEngine.Quaternion.identity);
 		logoPanel = (UIPanel) logoPanelGameObj.GetComponent(typeof(UIPanel));
 		
-		UnityEngine.GameObject playButtonPanelGameObj = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(playButtonPanelObj, button_vector3, UnityEngine.Quaternion.identity) as UnityEngine.GameObject;
+		UnityEngine.GameObject playButtonPanelGameObj = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(playButtonPanelObj, button_vector3, UnityEngine.Quaternion.identity);
 		playButtonPanel = (UIPanel) playButtonPanelGameObj.GetComponent(typeof(UIPanel));
 		
 		playButtonObj = playButtonPanelGameObj.transform.Find("PlayButtonMenu").gameObject;
@@ -299,9 +298,7 @@ public partial class MenuManager : UnityEngine.MonoBehaviour
 	*/
 	public virtual UnityEngine.AudioSource FindAudioSource (string audioName)
 	{
-		UnityEngine.AudioSource returnAudioSource = null;
-		returnAudioSource = (UnityEngine.AudioSource) UnityEngine.GameObject.Find(audioName).GetComponent(typeof(UnityEngine.AudioSource));
-		return returnAudioSource;
+		return (UnityEngine.AudioSource) UnityEngine.GameObject.Find(audioName).GetComponent(typeof(UnityEngine.AudioSource));
 	}
 	
 	
@@ -326,19 +323,19 @@ public partial class MenuManager : UnityEngine.MonoBehaviour
 		2 - UIPanel, it is required for invoking the level buttons.
 		3 - int, it is required to understand which level player selected and switches the level as level.
 	*/
-	public virtual void CallLevels (UIPanel panel1Name, UIPanel panel2Name, int currentLevel)
+	public virtual void CallLevels (UIPanel firstPanel, UIPanel secondPanel, int worldLevel)
 	{
 		if(currentStep == 2)
 		{
 			currentStep ++;
-			currentWorldLevel = currentLevel;
+			currentWorldLevel = worldLevel;
 			mainMenuCameraPenel.StartTransition("Dismiss Back");
 			world_1_Panel.StartTransition("Dismiss Back");
 			world_2_Panel.StartTransition("Dismiss Back");
 			world_3_Panel.StartTransition("Dismiss Back");
 		
-			panel1Name.StartTransition("Bring In Forward");
-			panel2Name.StartTransition("Bring In Forward");
+			firstPanel.StartTransition("Bring In Forward");
+			secondPanel.StartTransition("Bring In Forward");
 		
 			totalStarCountPanel.StartTransition("Bring In Forward");
 		
@@ -482,7 +479,7 @@ public partial class MenuManager : UnityEngine.MonoBehaviour
 	
 	public virtual void ChangeLanguage ()
 	{
-		UIStateToggleBtn trEnButton = (UIStateToggleBtn)(UIStateToggleBtn) trEnPanel.gameObject.transform.Find("TR_EN_Button").gameObject.GetComponent(typeof(UIStateToggleBtn));
+		UIStateToggleBtn trEnButton = (UIStateToggleBtn) trEnPanel.gameObject.transform.Find("TR_EN_Button").gameObject.GetComponent(typeof(UIStateToggleBtn));
 		
 		if(languageButtonState == 1)
 		{

@@ -22,13 +22,13 @@ public class MissionsBoardManager : UnityEngine.MonoBehaviour
 		int missionStar_2 = (int) scoreManager.star_2;
 		int missionStar_3 = (int) scoreManager.star_3;
 		
-		string star_1 = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("MissionsPanel/", "Mission_"), missionStar_1.ToString()), "_Panel");
-		string star_2 = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("MissionsPanel/", "Mission_"), missionStar_2.ToString()), "_Panel");
-		string star_3 = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("MissionsPanel/", "Mission_"), missionStar_3.ToString()), "_Panel");
+		string mission_1_Path = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("MissionsPanel/", "Mission_"), missionStar_1.ToString()), "_Panel");
+		string mission_2_Path = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("MissionsPanel/", "Mission_"), missionStar_2.ToString()), "_Panel");
+		string mission_3_Path = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("MissionsPanel/", "Mission_"), missionStar_3.ToString()), "_Panel");
 		
-		mission_1_Panel = UnityEngine.Resources.Load(star_1) as UnityEngine.GameObject;
-		mission_2_Panel = UnityEngine.Resources.Load(star_2) as UnityEngine.GameObject;
-		mission_3_Panel = UnityEngine.Resources.Load(star_3) as UnityEngine.GameObject;
+		mission_1_Panel = UnityEngine.Resources.Load(mission_1_Path) as UnityEngine.GameObject;
+		mission_2_Panel = UnityEngine.Resources.Load(mission_2_Path) as UnityEngine.GameObject;
+		mission_3_Panel = UnityEngine.Resources.Load(mission_3_Path) as UnityEngine.GameObject;
 		
 		UnityEngine.GameObject mission_3_Point_OBJ = UnityEngine.GameObject.Find("Mission_3_Point");
 		UnityEngine.Transform mission3Transform = mission_3_Point_OBJ.transform;
@@ -41,12 +41,12 @@ public class MissionsBoardManager : UnityEngine.MonoBehaviour
 		
 		UnityEngine.Transform mission1SpawnPoint = lastMission2_NextMissionSpawnPoint.Find("NextMissionSpawnPoint");
 		
-		UnityEngine.Transform lastMIssion1_NextMissionSpawnPoint = InstantiateMissionsPanel(mission_1_Panel, mission1SpawnPoint, scoreManager.star_1_Threshold);
+		InstantiateMissionsPanel(mission_1_Panel, mission1SpawnPoint, scoreManager.star_1_Threshold);
 	}
 
 	public virtual UnityEngine.Transform InstantiateMissionsPanel (UnityEngine.GameObject missionPanelObj, UnityEngine.Transform instantiatedTransform, int thresholdVal)
 	{
-		UnityEngine.GameObject instantiatedMissionPanel = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(missionPanelObj, instantiatedTransform.position, UnityEngine.Quaternion.identity) as UnityEngine.GameObject;
+		UnityEngine.GameObject instantiatedMissionPanel = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(missionPanelObj, instantiatedTransform.position, UnityEngine.Quaternion.identity);
 		
 		((MissionThresholdValue) instantiatedMissionPanel.GetComponent(typeof(MissionThresholdValue))).missionThresholdValue = thresholdVal;
 		
